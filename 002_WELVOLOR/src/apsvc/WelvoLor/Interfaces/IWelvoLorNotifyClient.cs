@@ -1,0 +1,7 @@
+namespace WelvoLor
+{
+    public interface IWelvoLorNotifyClient
+    {
+        void OnWelvoLorNotification(WelvoLorEvent ECEvent);
+    }
+}

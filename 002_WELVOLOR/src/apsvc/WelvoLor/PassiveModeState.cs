@@ -1,0 +1,9 @@
+namespace WelvoLor
+{
+    public enum PassiveModeState
+    {
+        Disabled,
+        InternalEvent,
+        Popup
+    }
+}

@@ -1,0 +1,8 @@
+namespace KillerService {
+	public interface ISettingsManager {
+		IKillerSettings GetKillerSettings(bool bCached = true);
+
+		void ClearCachedSettings();
+
+	}
+}

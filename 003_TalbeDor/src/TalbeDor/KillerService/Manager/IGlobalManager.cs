@@ -1,0 +1,7 @@
+namespace KillerService
+{
+    public interface IGlobalManager
+    {
+        bool RivetOnly { get; set; }
+    }
+}

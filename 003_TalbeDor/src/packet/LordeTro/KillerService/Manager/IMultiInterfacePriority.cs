@@ -1,0 +1,12 @@
+using MibeNo;
+
+namespace KillerService
+{
+    public interface IMultiInterfacePriority
+    {
+        int PriorityNumber { get; }
+        NetworkInterfaceType_Type NetworkInterfaceType_Type { get; }
+        string MACAddress { get; }
+        string Dump();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace KillerService
+{
+    internal interface IProcessDomainRateTracking
+    {
+        bool EnableRateTracking { get; set; }
+        List<IProcessDomainInfo> ProcessForRate(List<IProcessDomainInfo> listProcessDomainInfo);
+    }
+}

@@ -1,0 +1,13 @@
+namespace KillerAddIn
+{
+    public class KillerAddInConstants
+    {
+        public static char NameSeparator
+        {
+            get
+            {
+                return '.';
+            }
+        }
+    }
+}
