@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+
+namespace MibeNo
+{
+    [TypeIdentifier("A347736C-22E1-4E25-ADBC-76349A368F74", "MibeNo.Dot11PhysicalType")]
+    public enum Dot11PhysicalType
+    {
+        DOT11PHYSICALTYPE_UNKNOWN = 0,
+        DOT11PHYSICALTYPE_FHSS = 1,
+        DOT11PHYSICALTYPE_DSSS = 2,
+        DOT11PHYSICALTYPE_IRBASEBAND = 3,
+        DOT11PHYSICALTYPE_OFDM = 4,
+        DOT11PHYSICALTYPE_HRDSSS = 5,
+        DOT11PHYSICALTYPE_ERP = 6,
+        DOT11PHYSICALTYPE_HT = 7,
+        DOT11PHYSICALTYPE_VHT = 8,
+        DOT11PHYSICALTYPE_DMG = 9,
+        DOT11PHYSICALTYPE_HE = 10
+    }
+}
