@@ -14,18 +14,18 @@ namespace KillerService
 
         static IBandwidthControlManager _pIBandwidthControlManager = null;
         static IFactoryManager _pIFactoryManager = null;
-        static IRulesManager _pIRulesManager = null;
-        static ICategoriesManager _pICategoriesManager = null;
-        static INetworkManager _pINetworkManager = null;
-        static IConfigurationManager _pIConfigurationManager = null;
+        static MibeNo.IRulesManager _pIRulesManager = null;
+        static MibeNo.ICategoriesManager _pICategoriesManager = null;
+        static MibeNo.INetworkManager _pINetworkManager = null;
+        static MibeNo.IConfigurationManager _pIConfigurationManager = null;
         static ISpeedTestManager _pISpeedTestManager = null;
-        static IServiceManager _pIServiceManager = null;
-        static IConfigurationFileManager _pIConfigurationFileManager = null;
-        static IMultiInterfaceManager _pIMultiInterfaceManager = null;
-        static IMultiInterfaceRoutingManagerType1 _pIMultiInterfaceRoutingManagerType1 = null;
-        static IMultiInterfaceRoutingManagerType2 _pIMultiInterfaceRoutingManagerType2 = null;
-        static IActivityManager _pIActivityManager = null;
-        static IGroupBoostManager _pIGroupBoostManager = null;
+        static MibeNo.IServiceManager _pIServiceManager = null;
+        static MibeNo.IConfigurationFileManager _pIConfigurationFileManager = null;
+        static MibeNo.IMultiInterfaceManager _pIMultiInterfaceManager = null;
+        static MibeNo.IMultiInterfaceRoutingManagerType1 _pIMultiInterfaceRoutingManagerType1 = null;
+        static MibeNo.IMultiInterfaceRoutingManagerType2 _pIMultiInterfaceRoutingManagerType2 = null;
+        static MibeNo.IActivityManager _pIActivityManager = null;
+        static MibeNo.IGroupBoostManager _pIGroupBoostManager = null;
 
         static readonly object _oLockListNetworkInterfaceInfo = new object();
         private static List<INetworkInterfaceInfo> _listNetworkInterfaceInfo = new List<INetworkInterfaceInfo>();
@@ -390,16 +390,16 @@ namespace KillerService
                 _pIFactoryManager = (IFactoryManager)_pIBandwidthControlManager.GetFactoryManager();
                     if (null != _pIFactoryManager)
                 {
-                    _pIRulesManager = (IRulesManager)_pIFactoryManager.GetRulesManager();
-                    _pICategoriesManager = (ICategoriesManager)_pIFactoryManager.GetCategoriesManager();
-                    _pINetworkManager = (INetworkManager)_pIFactoryManager.GetNetworkManager();
-                    _pIConfigurationManager = (IConfigurationManager)_pIFactoryManager.GetConfigurationManager();
+                    _pIRulesManager = (MibeNo.IRulesManager)_pIFactoryManager.GetRulesManager();
+                    _pICategoriesManager = (MibeNo.ICategoriesManager)_pIFactoryManager.GetCategoriesManager();
+                    _pINetworkManager = (MibeNo.INetworkManager)_pIFactoryManager.GetNetworkManager();
+                    _pIConfigurationManager = (MibeNo.IConfigurationManager)_pIFactoryManager.GetConfigurationManager();
                     _pISpeedTestManager = (ISpeedTestManager)_pIFactoryManager.GetSpeedTestManager();
-                    _pIServiceManager = (IServiceManager)_pIFactoryManager.GetServiceManager();
-                    _pIConfigurationFileManager = (IConfigurationFileManager)_pIFactoryManager.GetConfigurationFileManager();
-                    _pIMultiInterfaceManager = (IMultiInterfaceManager)_pIFactoryManager.GetMultiInterfaceManager();
-                    _pIActivityManager = (IActivityManager)_pIFactoryManager.GetActivityManager();
-                    _pIGroupBoostManager = (IGroupBoostManager)_pIFactoryManager.GetGroupBoostManager();
+                    _pIServiceManager = (MibeNo.IServiceManager)_pIFactoryManager.GetServiceManager();
+                    _pIConfigurationFileManager = (MibeNo.IConfigurationFileManager)_pIFactoryManager.GetConfigurationFileManager();
+                    _pIMultiInterfaceManager = (MibeNo.IMultiInterfaceManager)_pIFactoryManager.GetMultiInterfaceManager();
+                    _pIActivityManager = (MibeNo.IActivityManager)_pIFactoryManager.GetActivityManager();
+                    _pIGroupBoostManager = (MibeNo.IGroupBoostManager)_pIFactoryManager.GetGroupBoostManager();
 
                     if (null != _pIMultiInterfaceManager)
                     {
@@ -407,10 +407,10 @@ namespace KillerService
                         switch (iMultiInterfaceRoutingManagerType)
                         {
                             case 1:
-                                _pIMultiInterfaceRoutingManagerType1 = (IMultiInterfaceRoutingManagerType1)_pIMultiInterfaceManager.GetMultiInterfaceRoutingManager(iMultiInterfaceRoutingManagerType);
+                                _pIMultiInterfaceRoutingManagerType1 = (MibeNo.IMultiInterfaceRoutingManagerType1)_pIMultiInterfaceManager.GetMultiInterfaceRoutingManager(iMultiInterfaceRoutingManagerType);
                                 break;
                             case 2:
-                                _pIMultiInterfaceRoutingManagerType2 = (IMultiInterfaceRoutingManagerType2)_pIMultiInterfaceManager.GetMultiInterfaceRoutingManager(iMultiInterfaceRoutingManagerType);
+                                _pIMultiInterfaceRoutingManagerType2 = (MibeNo.IMultiInterfaceRoutingManagerType2)_pIMultiInterfaceManager.GetMultiInterfaceRoutingManager(iMultiInterfaceRoutingManagerType);
                                 break;
                             default:
                                 break;
