@@ -2,7 +2,7 @@
 // Compiled into KillerService.dll: BWCServiceController creates the coclass with `new`.
 // It keeps in memory what its clients set; networks and interfaces come from this machine's own interfaces.
 // Whether it runs, the API version it reports and its multi-interface routing type are read, at each call, from
-// HKLM\SOFTWARE\Killer Networking\Killer Network Service (DWORD values Running, VersionMajor, VersionMinor,
+// HKLM\SYSTEM\CurrentControlSet\Services\Killer Network Service (DWORD values Running, VersionMajor, VersionMinor,
 // MultiInterfaceRoutingManagerType), so that they can be changed while a client runs.
 using System;
 using System.Runtime.InteropServices;
@@ -16,7 +16,7 @@ namespace MibeNo
     /// </summary>
     static class KillerNetworkServiceSettings
     {
-        internal const string strRegistryKey = @"SOFTWARE\Killer Networking\Killer Network Service";
+        internal const string strRegistryKey = @"SYSTEM\CurrentControlSet\Services\Killer Network Service";
 
         /// the API major version the clients in this repository are built for (MainForm expects 8)
         internal const int iClientVersionMajor = 8;

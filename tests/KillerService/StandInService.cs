@@ -10,7 +10,7 @@ namespace ZenviRio.Tests
     /// </summary>
     sealed class StandInService : IDisposable
     {
-        const string strRegistryKey = @"SOFTWARE\Killer Networking\Killer Network Service";
+        const string strRegistryKey = @"SYSTEM\CurrentControlSet\Services\Killer Network Service";
 
         public static void Set(string strName, int iValue)
         {
@@ -22,7 +22,13 @@ namespace ZenviRio.Tests
 
         public void Dispose()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(strRegistryKey, false);
+            using (RegistryKey registryKey = Registry.LocalMachine.CreateSubKey(strRegistryKey))
+            {
+                foreach (string strName in new[] { "Running", "VersionMajor", "VersionMinor", "MultiInterfaceRoutingManagerType" })
+                {
+                    registryKey.DeleteValue(strName, false);
+                }
+            }
         }
 
         /// <summary>
