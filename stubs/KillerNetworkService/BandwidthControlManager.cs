@@ -1,9 +1,9 @@
 // Stand-in for the Killer Network Service, the Windows service that BWCServiceController reaches through COM.
 // Compiled into KillerService.dll: BWCServiceController creates the coclass with `new`.
 // It keeps in memory what its clients set; networks and interfaces come from this machine's own interfaces.
-// Whether it runs, the API version it reports and its multi-interface routing type are read, at each call, from
-// HKLM\SYSTEM\CurrentControlSet\Services\Killer Network Service (DWORD values Running, VersionMajor, VersionMinor,
-// MultiInterfaceRoutingManagerType), so that they can be changed while a client runs.
+// Whether it runs, the API version it reports, its multi-interface routing type and the file of the access points in range
+// are read, at each call, from HKLM\SYSTEM\CurrentControlSet\Services\Killer Network Service (DWORD values Running,
+// VersionMajor, VersionMinor, MultiInterfaceRoutingManagerType; string AccessPointsFile), so that they can be changed while a client runs.
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -52,11 +52,22 @@ namespace MibeNo
             get { return GetValue("MultiInterfaceRoutingManagerType", 1); }
         }
 
+        /// the file of the access points in range (see NetworkManager.GetAccessPoints)
+        internal static string AccessPointsFile
+        {
+            get { return Convert.ToString(GetValue("AccessPointsFile", "")); }
+        }
+
         static int GetValue(string strName, int iDefault)
+        {
+            return Convert.ToInt32(GetValue(strName, (object)iDefault));
+        }
+
+        static object GetValue(string strName, object oDefault)
         {
             using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(strRegistryKey))
             {
-                return null == registryKey ? iDefault : Convert.ToInt32(registryKey.GetValue(strName, iDefault));
+                return null == registryKey ? oDefault : registryKey.GetValue(strName, oDefault);
             }
         }
 

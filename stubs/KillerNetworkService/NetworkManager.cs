@@ -131,6 +131,8 @@ namespace MibeNo
         static int _iNextInterfaceID = 1;
         static int _iNextCookie = 1;
         static int _iMultiStationCount = 0;
+        static string _strConnectedSSID = null;
+        static string _strConnectedBSSID = null;
 
         /// <summary>
         /// reads this machine's interfaces and brings the networks they lead to up to date
@@ -300,24 +302,50 @@ namespace MibeNo
         }
 
         /// <summary>
-        /// no Wi-Fi scan can be made here: no access point is in range
+        /// no Wi-Fi scan can be made here: the access points in range are the lines of the file that the service's
+        /// setting AccessPointsFile names, "SSID,BSSID,Channel,SignalStrength,Band,Score" each; none is seen by a Killer (Rivet) adapter
         /// </summary>
+        static List<string[]> GetAccessPoints(bool bRivetOnly)
+        {
+            string strAccessPointsFile = KillerNetworkServiceSettings.AccessPointsFile;
+            if (bRivetOnly || !File.Exists(strAccessPointsFile))
+            {
+                return new List<string[]>();
+            }
+            return File.ReadAllLines(strAccessPointsFile).Select(x => x.Split(',')).Where(x => x.Length == 6).ToList();
+        }
+
         public void GetAvailableAccessPointList(bool bRivetOnly, out string[] ppArraySSID, out string[] ppArrayBSSID, out int[] ppArrayChannel, out int[] ppArraySignalStrength, out int[] ppArrayBand, out int[] ppArrayScore, out int[] ppArrayPhysicalType, out int[] ppArrayBSSChannelUtilization, out string[] ppArrayDataRates, out int[] ppArrayHT_ChannelWidth, out int[] ppArrayHT_ShortGuardInterval, out int[] ppArrayHT_MCS, out int[] ppArrayHT_SpatialStreams, out int[] ppArrayHT_MaxDataRate, out int[] ppArrayVHT_ChannelWidth, out int[] ppArrayVHT_ShortGuardInterval, out int[] ppArrayVHT_SUMIMOBeamforming)
         {
             Check();
-            ppArraySSID = ppArrayBSSID = ppArrayDataRates = new string[0];
-            ppArrayChannel = ppArraySignalStrength = ppArrayBand = ppArrayScore = ppArrayPhysicalType = ppArrayBSSChannelUtilization = ppArrayHT_ChannelWidth = ppArrayHT_ShortGuardInterval = ppArrayHT_MCS = ppArrayHT_SpatialStreams = ppArrayHT_MaxDataRate = ppArrayVHT_ChannelWidth = ppArrayVHT_ShortGuardInterval = ppArrayVHT_SUMIMOBeamforming = new int[0];
+            List<string[]> listAccessPoint = GetAccessPoints(bRivetOnly);
+            ppArraySSID = listAccessPoint.Select(x => x[0]).ToArray();
+            ppArrayBSSID = listAccessPoint.Select(x => x[1]).ToArray();
+            ppArrayChannel = listAccessPoint.Select(x => int.Parse(x[2])).ToArray();
+            ppArraySignalStrength = listAccessPoint.Select(x => int.Parse(x[3])).ToArray();
+            ppArrayBand = listAccessPoint.Select(x => int.Parse(x[4])).ToArray();
+            ppArrayScore = listAccessPoint.Select(x => int.Parse(x[5])).ToArray();
+            ppArrayDataRates = listAccessPoint.Select(x => "").ToArray();
+            ppArrayPhysicalType = ppArrayBSSChannelUtilization = ppArrayHT_ChannelWidth = ppArrayHT_ShortGuardInterval = ppArrayHT_MCS = ppArrayHT_SpatialStreams = ppArrayHT_MaxDataRate = ppArrayVHT_ChannelWidth = ppArrayVHT_ShortGuardInterval = ppArrayVHT_SUMIMOBeamforming = new int[listAccessPoint.Count];
         }
 
         /// <summary>
-        /// no interface of this machine is associated with an access point
+        /// the access point last connected to, while it is in range
         /// </summary>
         public void GetConnectedAccessPointDetailsList(out string[] ppArrayProfileName, out string[] ppArrayBSSID, out string[] ppArraySSID, out int[] ppArrayNetworkInterfaceInfoID, out bool[] ppArraySecurityEnabled, out int[] ppArrayPhysicalType, out int[] ppArraySignalStrength, out int[] ppArrayTxRate, out int[] ppArrayRxRate, out int[] ppArrayFCSErrors, out int[] ppArrayDecryptErrors, out int[] ppArrayRetries, out int[] ppArrayTransmissionErrors, out int[] ppArrayPacketErrors)
         {
             Check();
-            ppArrayProfileName = ppArrayBSSID = ppArraySSID = new string[0];
-            ppArraySecurityEnabled = new bool[0];
-            ppArrayNetworkInterfaceInfoID = ppArrayPhysicalType = ppArraySignalStrength = ppArrayTxRate = ppArrayRxRate = ppArrayFCSErrors = ppArrayDecryptErrors = ppArrayRetries = ppArrayTransmissionErrors = ppArrayPacketErrors = new int[0];
+            List<string[]> listAccessPoint;
+            lock (_oLock)
+            {
+                listAccessPoint = GetAccessPoints(false).Where(x => x[0] == _strConnectedSSID && (null == _strConnectedBSSID || x[1] == _strConnectedBSSID)).Take(1).ToList();
+            }
+            ppArrayProfileName = ppArraySSID = listAccessPoint.Select(x => x[0]).ToArray();
+            ppArrayBSSID = listAccessPoint.Select(x => x[1]).ToArray();
+            ppArraySecurityEnabled = new bool[listAccessPoint.Count];
+            ppArraySignalStrength = listAccessPoint.Select(x => int.Parse(x[3])).ToArray();
+            ppArrayNetworkInterfaceInfoID = listAccessPoint.Select(x => -1).ToArray();
+            ppArrayPhysicalType = ppArrayTxRate = ppArrayRxRate = ppArrayFCSErrors = ppArrayDecryptErrors = ppArrayRetries = ppArrayTransmissionErrors = ppArrayPacketErrors = new int[listAccessPoint.Count];
         }
 
         /// <summary>
@@ -341,14 +369,22 @@ namespace MibeNo
         }
 
         /// <summary>
-        /// keeps a profile for the access point; no radio can connect here
+        /// connects to the access point in range with that SSID, the first of the prioritized BSSIDs where any is given,
+        /// and keeps a profile for it
         /// </summary>
         public void ConnectToAccessPoint(string bstrSSID, string[] pArrayPrioritizedBSSID, string bstrInterfaceGUID, bool bReserved, bool bAsync)
         {
             Check();
+            string strBSSID = null == pArrayPrioritizedBSSID ? null : pArrayPrioritizedBSSID.FirstOrDefault();
+            if (!GetAccessPoints(false).Exists(x => x[0] == bstrSSID && (null == strBSSID || x[1] == strBSSID)))
+            {
+                throw new ArgumentException("no access point in range is " + bstrSSID);
+            }
             lock (_oLock)
             {
                 _hashSetProfiles.Add(bstrSSID);
+                _strConnectedSSID = bstrSSID;
+                _strConnectedBSSID = strBSSID;
             }
         }
 

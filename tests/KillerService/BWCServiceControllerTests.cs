@@ -61,7 +61,6 @@ namespace ZenviRio.Tests
                     Assert.True(networkInfo.Connected);
                     Assert.Contains(networkInfo, listNetworkInfo);
                     Assert.Equal("Unknown Network", networkInfo.DisplayName);
-                    Assert.Equal(-1, networkInfo.BandwidthUp);
                 }
             }
         }

@@ -12,11 +12,11 @@ namespace ZenviRio.Tests
     {
         const string strRegistryKey = @"SYSTEM\CurrentControlSet\Services\Killer Network Service";
 
-        public static void Set(string strName, int iValue)
+        public static void Set(string strName, object oValue)
         {
             using (RegistryKey registryKey = Registry.LocalMachine.CreateSubKey(strRegistryKey))
             {
-                registryKey.SetValue(strName, iValue, RegistryValueKind.DWord);
+                registryKey.SetValue(strName, oValue);
             }
         }
 
@@ -24,7 +24,7 @@ namespace ZenviRio.Tests
         {
             using (RegistryKey registryKey = Registry.LocalMachine.CreateSubKey(strRegistryKey))
             {
-                foreach (string strName in new[] { "Running", "VersionMajor", "VersionMinor", "MultiInterfaceRoutingManagerType" })
+                foreach (string strName in new[] { "Running", "VersionMajor", "VersionMinor", "MultiInterfaceRoutingManagerType", "AccessPointsFile" })
                 {
                     registryKey.DeleteValue(strName, false);
                 }

@@ -2,7 +2,6 @@ namespace MibeNo
 {
     using System.Runtime.InteropServices;
 
-    [TypeIdentifier("A347736C-22E1-4E25-ADBC-76349A368F74", "MibeNo.ServiceType")]
     public enum ServiceType
     {
         SERVICETYPE_KERNEL_DRIVER = 0x00000001,
