@@ -56,22 +56,14 @@ namespace MibeNo
             var dictionaryProcessDomainEntry = new Dictionary<string, ProcessDomainEntry>();
             foreach (Process process in Process.GetProcesses())
             {
-                ProcessDomainEntry processDomainEntry;
-                if (!dictionaryProcessDomainEntry.TryGetValue(process.ProcessName, out processDomainEntry))
-                {
-                    processDomainEntry = new ProcessDomainEntry { Name = process.ProcessName, Description = process.ProcessName, Active = true };
-                    try
-                    {
-                        processDomainEntry.ImagePath = process.MainModule.FileName;
-                    }
-                    catch (Exception)
-                    {
-                        // no image path to be read
-                    }
-                    dictionaryProcessDomainEntry[process.ProcessName] = processDomainEntry;
-                }
                 try
                 {
+                    ProcessDomainEntry processDomainEntry;
+                    if (!dictionaryProcessDomainEntry.TryGetValue(process.ProcessName, out processDomainEntry))
+                    {
+                        processDomainEntry = new ProcessDomainEntry { Name = process.ProcessName, Description = process.ProcessName, Active = true };
+                        dictionaryProcessDomainEntry[process.ProcessName] = processDomainEntry;
+                    }
                     foreach (string strLine in File.ReadAllLines("/proc/" + process.Id + "/io"))
                     {
                         if (strLine.StartsWith("wchar:"))
@@ -83,10 +75,11 @@ namespace MibeNo
                             processDomainEntry.BandwidthUsageDown += long.Parse(strLine.Substring(6));
                         }
                     }
+                    processDomainEntry.ImagePath = process.MainModule.FileName;
                 }
                 catch (Exception)
                 {
-                    // no counters to be read
+                    // the process has ended, or its counters or image cannot be read
                 }
             }
             return dictionaryProcessDomainEntry.Values.ToList();

@@ -1,17 +1,31 @@
+using System.Runtime.Serialization;
+
 namespace WelvoLor
 {
+    [DataContract]
     public class TelemtrySummaryStatsPerDay
     {
+        [DataMember]
         public string Timestamp { get; set; } = null;
+        [DataMember]
         public uint NumberOfTimes_PrioritizedData { get; set; } = 0;
+        [DataMember]
         public uint NumberOfTimes_VoiceModeWithData { get; set; } = 0;
+        [DataMember]
         public uint NumberOfTimes_TrafficShapedData { get; set; } = 0;
+        [DataMember]
         public uint NumberOfTimes_SwitchedToBetterAP { get; set; } = 0;
+        [DataMember]
         public uint NumberOfTimes_SwitchedToBetterNetwork { get; set; } = 0;
     }
 
+    [DataContract]
     public class TelemtrySummaryStats
     {
+        [DataMember]
+        public int count;
+
+        [DataMember]
         public TelemtrySummaryStatsPerDay[] data_array;
     }
 

@@ -103,6 +103,12 @@ namespace WelvoLor
             WLAN_NOTIFICATION_SOURCE_DEVICE_SERVICE = 0X00000800
         }
 
+        public enum WLAN_NOTIFICATION_ACM : int
+        {
+            wlan_notification_acm_connection_complete = 10,
+            wlan_notification_acm_connection_attempt_fail = 11
+        }
+
         public enum WLAN_CONNECTION_MODE
         {
             wlan_connection_mode_profile,

@@ -438,7 +438,7 @@ namespace WelvoLor
                     throw new Exception("Unauthorized");
 
 
-                if (2 == REGISTRY.GetRTAudioMode())
+                if (0 != REGISTRY.GetRTAudioMode())
                 {
                     return true;  // PC is always in RTAudioMode when back channel has  VoWiFi
                 }
@@ -478,7 +478,7 @@ namespace WelvoLor
         public string Diag1(int mode, int index, string guid)
         {
         	string str = "";
-            if (false == PIPE_HELPER.Diag1(0, guid, index, ref str))
+            if (false == PIPE_HELPER.Diag1(mode, guid, index, ref str))
                 throw new Exception("E/S Service Failure");
 
             return str;
@@ -715,38 +715,6 @@ namespace WelvoLor
                 return strRetVal;
             }
         }
-
-
-        public class TelemtrySummaryStats
-        {
-            [DataMember]
-            public int count;
-
-            [DataMember(Name = "data_array")]
-            public TelemtrySummaryStatsPerDay[] data_array { get; set; }
-        }
-
-        public class TelemtrySummaryStatsPerDay
-        {
-            [DataMember]
-            public string Timestamp;
-
-            [DataMember]
-            public uint NumberOfTimes_VoiceModeWithData;
-
-            [DataMember]
-            public uint NumberOfTimes_PrioritizedData;
-
-            [DataMember]
-            public uint NumberOfTimes_TrafficShapedData;
-
-            [DataMember]
-            public uint NumberOfTimes_SwitchedToBetterAP;
-
-            [DataMember]
-            public uint NumberOfTimes_SwitchedToBetterNetwork;
-        }
-
 
 
         public string TelemtrySummaryStatsJson
