@@ -1,0 +1,9 @@
+namespace ZenviRio
+{
+    /// <summary>
+    /// the Windows functions of WindowHook; it calls none yet
+    /// </summary>
+    static class NativeMethods
+    {
+    }
+}
