@@ -1,4 +1,5 @@
-// Namespaces that Service.cs names and nothing here defines or uses: WinRT's and the vendor's own libraries.
+// Namespaces that Service.cs, InternalAddinHost.cs, ITilebarSubMenu.cs and ToastNotificationForm.cs name and nothing here
+// defines or uses: WinRT's and the vendor's own libraries.
 namespace Microsoft.Toolkit.Uwp.Notifications { }
 namespace Windows.UI.Notifications { }
 namespace Windows.Data.Xml.Dom { }
@@ -16,3 +17,11 @@ namespace RNUtils.Tasking { }
 namespace RN_ProcessPrioritySettings { }
 namespace RNEventHelpers { }
 namespace RN_Skin { }
+namespace RNUtils.Loc { }
+namespace RNUtils.ProcessUtils.Extensions { }
+namespace RNUtils.Serialization { }
+namespace RNUX.ControlEventArgs { }
+namespace RAUtils { }
+namespace AddInFramework { }
+namespace KillerAddInResources { }
+namespace KillerNetworkController { }

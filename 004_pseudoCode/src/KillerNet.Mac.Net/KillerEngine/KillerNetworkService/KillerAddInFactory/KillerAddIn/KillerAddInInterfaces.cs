@@ -183,9 +183,36 @@ namespace KillerAddIn
         xTendWireless,
         SmartAP,
         AddInTest,
-        LAST_PAGE = AddInTest,
+        Statistics,
+        LAST_PAGE = Statistics,
 
-        MAX_PAGE
+        MAX_PAGE,
+
+        // the names the program's main window uses
+        _pageNumberOverview = Dashboard,
+        _pageNumberApplications = Applications,
+        _pageNumberNotifications = Notifications,
+        _pageNumberWifi = Wifi,
+        _pageNumberGroupBoost = GroupBoost,
+        _pageNumberDSPro = MultiInterface,
+        _pageNumberSettings = Settings,
+        _pageNumberWiredXtend = xTendWired,
+        _pageNumberWirelessXtend = xTendWireless,
+        _pageNumberSmartAP = SmartAP,
+        _pageNumberStatistics = Statistics,
+
+        // the names AddInNavPages uses
+        Page_Uninitialized = INVALID_PAGE,
+        Page_Dashboard = Dashboard,
+        Page_Applications = Applications,
+        Page_Notifications = Notifications,
+        Page_Wifi = Wifi,
+        Page_GroupBoost = GroupBoost,
+        Page_MultiInterface = MultiInterface,
+        Page_Settings = Settings,
+        Page_SmartAP = SmartAP,
+        Page_AddInTest = AddInTest,
+        Page_Statistics = Statistics
     }
 
     public enum KillerAddInState
