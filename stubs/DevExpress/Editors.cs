@@ -181,6 +181,14 @@ namespace DevExpress.XtraEditors
         }
 
         public FormIconOptions IconOptions { get; private set; }
+
+        /// <summary>
+        /// as on Windows, Shown comes after the Load handler has returned, even when it shows the form itself
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            BeginInvoke(new Action(() => base.OnShown(e)));
+        }
     }
 
     public class XtraPanel : Panel
