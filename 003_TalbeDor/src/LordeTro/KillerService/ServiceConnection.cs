@@ -66,6 +66,11 @@ namespace KillerService
             }
             try
             {
+                if (null == _timerWatch)
+                {
+                    // shut down meanwhile
+                    return;
+                }
                 if (!_bConnected)
                 {
                     ReConnectToService();

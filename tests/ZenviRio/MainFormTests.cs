@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.XtraBars.Navigation;
+using KillerAddIn;
+using KillerService;
+using KillerTypes;
+using KillerUX;
+using Microsoft.Win32;
+using Xunit;
+
+namespace ZenviRio.Tests
+{
+    [Collection("MainForm"), TestCaseOrderer("ZenviRio.Tests.ByNameOrderer", "ZenviRio.Tests")]
+    public class MainFormTests
+    {
+        readonly MainFormFixture _mainFormFixture;
+        readonly IKillerNetworkService _killerNetworkService = AddInNavPages.GetIKillerNetworkService();
+
+        public MainFormTests(MainFormFixture mainFormFixture)
+        {
+            _mainFormFixture = mainFormFixture;
+        }
+
+        [Fact]
+        public void Step01_StartsConnectedToTheServiceOnTheDashboard()
+        {
+            Assert.True(_killerNetworkService.ServiceConnected());
+            Assert.False(_mainFormFixture.Invoke(() => _mainFormFixture.Field<Control>("panelControlServiceNotRunning").Visible));
+            Assert.Equal((int)PageNumbers.Dashboard, _mainFormFixture.SelectedPage);
+            Page_Dashboard page_Dashboard = _mainFormFixture.Page<Page_Dashboard>();
+            Assert.True(_mainFormFixture.Invoke(() => page_Dashboard.listViewInterfaces.Items.Count) > 0);
+        }
+
+        [Fact]
+        public void Step02_TilesNavigateToTheLoadedPagesAndThoseNoAddInFillsAreHidden()
+        {
+            foreach (var tupleTile in new[] { Tuple.Create("tileBarItem_PriorizationEngine", PageNumbers.Applications), Tuple.Create("tileBarItem_GroupBoost", PageNumbers.GroupBoost), Tuple.Create("tileBarItem_IntelligenceEngine", PageNumbers.Notifications), Tuple.Create("tileBarItem_WifiAnalyzer", PageNumbers.Wifi), Tuple.Create("tileBarItem_DSXTend", PageNumbers.MultiInterface), Tuple.Create("tileBarItem_Dashboard", PageNumbers.Dashboard) })
+            {
+                _mainFormFixture.Click(tupleTile.Item1);
+                Assert.Equal((int)tupleTile.Item2, _mainFormFixture.SelectedPage);
+            }
+            Assert.Equal("DoubleShot", _mainFormFixture.Invoke(() => _mainFormFixture.Field<TileBarItem>("tileBarItem_DSXTend").Text));
+            foreach (string strTile in new[] { "tileBarItem_SmartAP", "tileBarItem_Statistics", "tileBarItem_WiredXTend", "tileBarItem_WirelessXtend" })
+            {
+                Assert.False(_mainFormFixture.Invoke(() => _mainFormFixture.Field<TileBarItem>(strTile).Visible));
+            }
+        }
+
+        [Fact]
+        public void Step03_TheTrayMenuShowsPagesAndStopsAndStartsTheDriver()
+        {
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("settingsToolStripMenuItem").PerformClick());
+            Assert.Equal((int)PageNumbers.Settings, _mainFormFixture.SelectedPage);
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("wiFiAnalyzerToolStripMenuItem").PerformClick());
+            Assert.Equal((int)PageNumbers.Wifi, _mainFormFixture.SelectedPage);
+
+            bool bRun;
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("stopDriverToolStripMenuItem").PerformClick());
+            Assert.True(_killerNetworkService.ConfigurationManager.GetRunDriver(out bRun));
+            Assert.False(bRun);
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("startDriverToolStripMenuItem").PerformClick());
+            _killerNetworkService.ConfigurationManager.GetRunDriver(out bRun);
+            Assert.True(bRun);
+        }
+
+        [Fact]
+        public void Step04_TheModeTilesSwitchBetweenGamingAndCreator()
+        {
+            string strProfile;
+            _mainFormFixture.Click("tileBarItem_AppModeCreator");
+            _killerNetworkService.ConfigurationFileManager.GetCurrentProfile(out strProfile);
+            Assert.Equal(("Creator", "RNC_Skin", "Creator"), (strProfile, UserLookAndFeel.Default.SkinName, ApplicationModeUtils.GetApplicationMode()));
+            _mainFormFixture.Click("tileBarItem_AppModeGaming");
+            _killerNetworkService.ConfigurationFileManager.GetCurrentProfile(out strProfile);
+            Assert.Equal(("Gaming", "RN_Skin"), (strProfile, UserLookAndFeel.Default.SkinName));
+        }
+
+        [Fact]
+        public void Step05_HelpIsTheShownPagesAnchorInTheHelpFile()
+        {
+            // no browser can open it here: the help file's path and its anchor are what can be seen
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("applicationsToolStripMenuItem").PerformClick());
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<Button>("simpleButton_Help").PerformClick());
+            KillerAddIn.IKillerWindowedAddIn killerWindowedAddIn = AddInNavPages.GetNavPageFromPageNumber((PageNumbers)_mainFormFixture.SelectedPage);
+            string strHelpFilePath = killerWindowedAddIn.PreprocessHelpFilePath(KillerHelp.GetHelpFilePath(_killerNetworkService, killerWindowedAddIn.HelpPage));
+            Assert.EndsWith(".html#Applications", strHelpFilePath);
+            Assert.Contains("id=\"Applications\"", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help", "KillerHelp_iv.html")));
+        }
+
+        [Fact]
+        public void Step06_CloseGoesToTheTrayAndTheTrayBringsTheWindowBack()
+        {
+            _mainFormFixture.Click("tileBarItem_Close");
+            Assert.False(_mainFormFixture.Invoke(() => _mainFormFixture.MainForm.Visible));
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("overviewToolStripMenuItem").PerformClick());
+            Assert.True(StandInService.WaitFor(() => _mainFormFixture.Invoke(() => _mainFormFixture.MainForm.Visible && _mainFormFixture.MainForm.WindowState == FormWindowState.Normal)));
+            Assert.Equal((int)PageNumbers.Dashboard, _mainFormFixture.SelectedPage);
+        }
+
+        [Fact]
+        public void Step07_AServiceThatStopsShowsThePanelUntilItIsBack()
+        {
+            StandInService.Set("Running", 0);
+            Assert.True(StandInService.WaitFor(() => _mainFormFixture.Invoke(() => _mainFormFixture.Field<Control>("panelControlServiceNotRunning").Visible)));
+            StandInService.Set("Running", 1);
+            Assert.True(StandInService.WaitFor(() => !_mainFormFixture.Invoke(() => _mainFormFixture.Field<Control>("panelControlServiceNotRunning").Visible)));
+            Assert.True(_killerNetworkService.ServiceConnected());
+        }
+
+        [Fact]
+        public void Step08_AnEventOfTheServiceBecomesARecommendationWhoseActionRuns()
+        {
+            _killerNetworkService.ConfigurationManager.SetRunDriver(false);
+            if (!EventLog.SourceExists(ActivityLog.strEventSource))
+            {
+                EventLog.CreateEventSource(ActivityLog.strEventSource, ActivityLog.strEventLogName);
+            }
+            EventLog.WriteEntry(ActivityLog.strEventSource, "", EventLogEntryType.Warning, 204, 16);
+
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("notificationsToolStripMenuItem").PerformClick());
+            Page_Notifications page_Notifications = _mainFormFixture.Page<Page_Notifications>();
+            Assert.True(StandInService.WaitFor(() => _mainFormFixture.Invoke(() => page_Notifications.listViewEvents.Items.Count > 0)));
+            _mainFormFixture.Invoke(() =>
+            {
+                ListViewItem listViewItem = page_Notifications.listViewEvents.Items[0];
+                Assert.StartsWith("The Killer bandwidth driver has stopped.", listViewItem.SubItems[1].Text);
+                listViewItem.Selected = true;
+                ((Button)page_Notifications.flowLayoutPanelActions.Controls["buttonAction0"]).PerformClick();
+            });
+            bool bRun;
+            _killerNetworkService.ConfigurationManager.GetRunDriver(out bRun);
+            Assert.True(bRun);
+
+            // without the licence no toast is shown
+            Assert.DoesNotContain(_mainFormFixture.Invoke(() => Application.OpenForms.Cast<Form>().ToList()), x => x is ToastNotificationForm);
+        }
+
+        [Fact]
+        public void Step09_TheHostGivesTheMenuTreeAndShowsAndHidesItsEntries()
+        {
+            IKillerAddInHost killerAddInHost = _mainFormFixture.MainForm;
+            IKillerMenuItem killerMenuItem = null;
+            Assert.True(_mainFormFixture.Invoke(() => killerAddInHost.GetMenuTree(out killerMenuItem)));
+            Assert.Equal(new[] { "_Dashboard", "_PrioritizationEngine", "_IntelligenceEngine", "_DSXTend", "_Statistics" }, killerMenuItem.Children.Select(x => x.MenuName));
+
+            var listMenuPath = new List<string> { "_TopLevel", "_IntelligenceEngine", "_WifiAnalyzer" };
+            bool bActive;
+            _mainFormFixture.Invoke(() => killerAddInHost.SetVisible(listMenuPath, false));
+            Assert.False(_mainFormFixture.Invoke(() => killerAddInHost.GetVisible(listMenuPath, out bActive)));
+            _mainFormFixture.Invoke(() => killerAddInHost.SetVisible(listMenuPath, true, true));
+            Assert.True(_mainFormFixture.Invoke(() => killerAddInHost.GetVisible(listMenuPath, out bActive)));
+            Assert.Equal((int)PageNumbers.Wifi, _mainFormFixture.SelectedPage);
+        }
+
+        [Fact]
+        public void Step10_TheTestAddInIsLoadedOntoItsPageAndUsesItsHost()
+        {
+            IKillerAddInHost killerAddInHost = _mainFormFixture.MainForm;
+            Assert.Contains("TestAddIn.Test", _mainFormFixture.Invoke(() => killerAddInHost.GetAddInNames));
+            _mainFormFixture.Invoke(() => killerAddInHost.ShowPage(PageNumbers.AddInTest));
+            Assert.Equal((int)PageNumbers.AddInTest, _mainFormFixture.SelectedPage);
+            _mainFormFixture.Invoke(() =>
+            {
+                Control controlAddIn = _mainFormFixture.MainForm.GetPage(PageNumbers.AddInTest).Controls[0];
+                Assert.Contains(((ListBox)controlAddIn.Controls["listBoxTest"]).Items.Cast<string>(), x => x.StartsWith("Menu: Dashboard"));
+                ((Button)controlAddIn.Controls["buttonDashboard"]).PerformClick();
+            });
+            Assert.Equal((int)PageNumbers.Dashboard, _mainFormFixture.SelectedPage);
+        }
+
+        [Fact]
+        public void Step99_QuitSavesTheWindowSizeAndCloses()
+        {
+            int iWidth = _mainFormFixture.Invoke(() => _mainFormFixture.MainForm.Width);
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("quitToolStripMenuItem").PerformClick());
+            Assert.True(StandInService.WaitFor(() => _mainFormFixture.MainForm.IsDisposed));
+            using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(@"Software\Killer Networking\Killer"))
+            {
+                Assert.Equal(iWidth, registryKey.GetValue("Width"));
+            }
+            Assert.True(StandInService.WaitFor(() => !_killerNetworkService.ServiceConnected()));
+        }
+    }
+}
