@@ -16,6 +16,7 @@ namespace ZenviRio.Tests
 
         public BWCServiceControllerTests()
         {
+            BWCServiceController.Shutdown();
             BWCServiceController.ServiceConnectionChangedState += OnServiceConnectionChangedState;
         }
 

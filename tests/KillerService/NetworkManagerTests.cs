@@ -75,6 +75,7 @@ namespace ZenviRio.Tests
             string strAccessPointsFile = Path.GetTempFileName();
             File.WriteAllLines(strAccessPointsFile, new[] { "HomeNet,aa-bb-cc-dd-ee-01,36,-48,2,87", "HomeNet,aa-bb-cc-dd-ee-02,6,-70,1,40", "Cafe,aa-bb-cc-dd-ee-03,11,-80,1,12" });
             StandInService.Set("AccessPointsFile", strAccessPointsFile);
+            _killerNetworkService.GlobalManager.RivetOnly = false;
             try
             {
                 Assert.True(NetworkManager.GetAvailableAccessPointList(out List<IAccessPointInfo> listAccessPointInfo));

@@ -42,6 +42,7 @@ namespace ZenviRio.Tests
                 Invoke(() => Field<ToolStripMenuItem>("quitToolStripMenuItem").PerformClick());
             }
             _thread.Join(10000);
+            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Field<object>("_pITaskbarList3"));
 
             // the process of the program ends with its window; here the service's events must not reach the window after it
             KillerService.IKillerNetworkService killerNetworkService = AddInNavPages.GetIKillerNetworkService();

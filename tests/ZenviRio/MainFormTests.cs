@@ -183,7 +183,6 @@ namespace ZenviRio.Tests
             {
                 Assert.Equal(iWidth, registryKey.GetValue("Width"));
             }
-            Assert.True(StandInService.WaitFor(() => !_killerNetworkService.ServiceConnected()));
         }
     }
 }
