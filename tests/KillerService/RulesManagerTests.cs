@@ -21,6 +21,7 @@ namespace ZenviRio.Tests
         {
             IRulesManager rulesManager = _killerNetworkService.RulesManager;
             string strProcessName = Process.GetCurrentProcess().ProcessName;
+            rulesManager.ClearProcessDomainRules();
 
             Assert.True(rulesManager.GetProcessDomainlist(true, out List<IProcessDomainInfo> listProcessDomainInfo));
             IProcessDomainInfo processDomainInfo = listProcessDomainInfo.Single(x => x.Name == strProcessName);

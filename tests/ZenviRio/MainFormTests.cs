@@ -81,6 +81,94 @@ namespace ZenviRio.Tests
         }
 
         [Fact]
+        public void Step04a_TheDashboardSetsTheLimitsOfTheSelectedNetwork()
+        {
+            _mainFormFixture.Click("tileBarItem_Dashboard");
+            Page_Dashboard page_Dashboard = _mainFormFixture.Page<Page_Dashboard>();
+            _mainFormFixture.Invoke(() =>
+            {
+                page_Dashboard.listViewNetworks.Items[0].Selected = true;
+                page_Dashboard.numericUpDownUp.Value = 25;
+                page_Dashboard.SetLimits();
+            });
+            Assert.Equal(25000000, _killerNetworkService.NetworkManager.GetCurrentlyConnectedNetworkInfoList().First().BandwidthUp);
+            Assert.Equal("25", _mainFormFixture.Invoke(() => page_Dashboard.listViewNetworks.Items[0].SubItems[2].Text));
+        }
+
+        [Fact]
+        public void Step04b_TheApplicationsPageChangesAnApplicationsPriority()
+        {
+            _mainFormFixture.Click("tileBarItem_Apps");
+            Page_Applications page_Applications = _mainFormFixture.Page<Page_Applications>();
+            string strName = Process.GetCurrentProcess().ProcessName;
+            _mainFormFixture.Invoke(() =>
+            {
+                page_Applications.listViewApplications.Items.Cast<ListViewItem>().First(x => x.Text == strName).Selected = true;
+                page_Applications.numericUpDownPriority.Value = 2;
+                page_Applications.SetPriority();
+            });
+            List<IProcessDomainInfo> listProcessDomainInfo;
+            _killerNetworkService.RulesManager.GetProcessDomainlist(true, out listProcessDomainInfo);
+            Assert.Equal(2, listProcessDomainInfo.First(x => x.Name == strName).Priority);
+        }
+
+        [Fact]
+        public void Step04c_TheSettingsPageSwitchesToastsBandwidthControlAndTheDriver()
+        {
+            _mainFormFixture.Invoke(() => _mainFormFixture.Field<Button>("simpleButton_Settings").PerformClick());
+            Assert.Equal((int)PageNumbers.Settings, _mainFormFixture.SelectedPage);
+            Page_Settings page_Settings = _mainFormFixture.Page<Page_Settings>();
+            Assert.True(Page_Settings.GetShowToastNotifications(_killerNetworkService));
+            _mainFormFixture.Invoke(() =>
+            {
+                page_Settings.checkBoxToastNotifications.Checked = false;
+                page_Settings.checkBoxBandwidthControl.Checked = false;
+            });
+            bool bEnabled;
+            _killerNetworkService.ConfigurationManager.GetBandwidthControlEnabled(out bEnabled);
+            Assert.Equal((false, false), (Page_Settings.GetShowToastNotifications(_killerNetworkService), bEnabled));
+            _mainFormFixture.Invoke(() =>
+            {
+                page_Settings.checkBoxToastNotifications.Checked = true;
+                page_Settings.checkBoxBandwidthControl.Checked = true;
+            });
+            Assert.True(Page_Settings.GetShowToastNotifications(_killerNetworkService));
+        }
+
+        [Fact]
+        public void Step04d_TheGroupBoostAndDoubleShotPagesSwitchTheirModes()
+        {
+            _mainFormFixture.Click("tileBarItem_GroupBoost");
+            Page_GroupBoost page_GroupBoost = _mainFormFixture.Page<Page_GroupBoost>();
+            _mainFormFixture.Invoke(() => page_GroupBoost.checkBoxGroupBoost.Checked = !page_GroupBoost.checkBoxGroupBoost.Checked);
+            MibeNo.GroupBoostState groupBoostState;
+            _killerNetworkService.GroupBoostManager.GetGroupBoostEnabledState(out groupBoostState);
+            Assert.Equal(_mainFormFixture.Invoke(() => page_GroupBoost.checkBoxGroupBoost.Checked), groupBoostState == MibeNo.GroupBoostState.GROUPBOOSTSTATE_MANUAL_ON);
+
+            _mainFormFixture.Click("tileBarItem_DSPro");
+            Page_MultiInterface page_MultiInterface = _mainFormFixture.Page<Page_MultiInterface>();
+            Assert.True(_mainFormFixture.Invoke(() => page_MultiInterface.listViewRouting.Items.Count) > 0);
+            _mainFormFixture.Invoke(() => page_MultiInterface.checkBoxMultiInterface.Checked = true);
+            bool bEnabled;
+            _killerNetworkService.MultiInterfaceManager.GetMultiInterfaceEnabled(out bEnabled);
+            Assert.True(bEnabled);
+            _mainFormFixture.Invoke(() => page_MultiInterface.checkBoxMultiInterface.Checked = false);
+        }
+
+        [Fact]
+        public void Step04e_TheWifiAnalyzerListsTheAccessPointsInRange()
+        {
+            string strAccessPointsFile = Path.GetTempFileName();
+            File.WriteAllLines(strAccessPointsFile, new[] { "HomeNet,aa-bb-cc-dd-ee-01,36,-48,2,87" });
+            StandInService.Set("AccessPointsFile", strAccessPointsFile);
+            _killerNetworkService.GlobalManager.RivetOnly = false;
+            _mainFormFixture.Click("tileBarItem_WifiAnalyzer");
+            Page_Wifi page_Wifi = _mainFormFixture.Page<Page_Wifi>();
+            Assert.Equal("aa-bb-cc-dd-ee-01", _mainFormFixture.Invoke(() => page_Wifi.listViewAccessPoints.Items[0].SubItems[1].Text));
+            File.Delete(strAccessPointsFile);
+        }
+
+        [Fact]
         public void Step05_HelpIsTheShownPagesAnchorInTheHelpFile()
         {
             // no browser can open it here: the help file's path and its anchor are what can be seen
