@@ -125,7 +125,18 @@ namespace MibeNo
                 hashSetServiceName = new HashSet<string>(_dictionaryPriority.Values.Concat(_dictionaryCategory.Values).SelectMany(x => x.ServiceName).Where(x => null != x), StringComparer.OrdinalIgnoreCase);
             }
             plCPUUsage = 0;
-            pi64MemoryUsage = Process.GetProcesses().Where(x => hashSetServiceName.Contains(x.ProcessName)).Sum(x => x.WorkingSet64);
+            pi64MemoryUsage = 0;
+            foreach (Process process in Process.GetProcesses())
+            {
+                try
+                {
+                    pi64MemoryUsage += hashSetServiceName.Contains(process.ProcessName) ? process.WorkingSet64 : 0;
+                }
+                catch (Exception)
+                {
+                    // the process has ended
+                }
+            }
             plReserved1 = 0;
             plReserved2 = 0;
         }

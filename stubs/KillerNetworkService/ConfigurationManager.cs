@@ -51,8 +51,8 @@ namespace MibeNo
         public void GetNetworkBandwidthDefaults(out long pi64BandwidthUp, out long pi64BandwidthDown)
         {
             Check();
-            pi64BandwidthUp = -1;
-            pi64BandwidthDown = -1;
+            LocalInterface localInterface = LocalInterface.GetAll().Find(x => x.Up && x.Gateway != "");
+            pi64BandwidthUp = pi64BandwidthDown = null == localInterface ? -1 : localInterface.LinkSpeedMbps * 1000000L;
         }
 
         public int PollInterval

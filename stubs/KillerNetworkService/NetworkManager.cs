@@ -53,6 +53,7 @@ namespace MibeNo
                 try
                 {
                     localInterface.LinkSpeedMbps = (int)(networkInterface.Speed / 1000000);
+                    localInterface.LinkSpeedMbps = Math.Max(localInterface.LinkSpeedMbps, int.Parse(File.ReadAllText("/sys/class/net/" + networkInterface.Name + "/speed")));
                 }
                 catch (Exception)
                 {
@@ -355,7 +356,7 @@ namespace MibeNo
         {
             Check();
             List<LocalInterface> listLocalInterface = bRivetOnly ? new List<LocalInterface>() : LocalInterface.GetAll().FindAll(x => x.Wireless);
-            ppArrayDescription = listLocalInterface.Select(x => x.MACAddress).ToArray();
+            ppArrayDescription = listLocalInterface.Select(x => x.Description).ToArray();
             ppArrayWifiInterfaceState = listLocalInterface.Select(x => (int)(x.Up ? WifiInterfaceState.WIFIINTERFACESTATE_CONNECTED : WifiInterfaceState.WIFIINTERFACESTATE_DISCONNECTED)).ToArray();
         }
 

@@ -355,10 +355,14 @@ namespace WelvoLorService
         /// </summary>
         static void Serve(string strPipeName, Action<NamedPipeServerStream, StreamReader, StreamWriter> handle)
         {
+            // the next instance is made before a client's handler may dispose its own, so that the pipe is never without
+            // an instance: under Mono the last instance disposed takes the socket, and the clients waiting on it, along
+            var pipeNext = new NamedPipeServerStream(strPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
             while (true)
             {
-                var pipe = new NamedPipeServerStream(strPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
+                NamedPipeServerStream pipe = pipeNext;
                 pipe.WaitForConnection();
+                pipeNext = new NamedPipeServerStream(strPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
                 new Thread(() =>
                 {
                     try

@@ -74,6 +74,15 @@ namespace ZenviRio.Tests
             Assert.True(rulesManager.GetCurrentPercentageBandwidthUsage(processDomainInfo, out int iUp, out int iDown));
             Assert.Equal((int)(processDomainInfo.BandwidthUp.Rate * 100 / 1000), iUp);
 
+            // a network without limits of its own: the share is of the service's defaults, a bandwidth of this machine's
+            networkInfo.BandwidthUp = -1;
+            _killerNetworkService.NetworkManager.SetNetworkInfoLimits(networkInfo);
+            _killerNetworkService.NetworkManager.RefreshCachedData();
+            Assert.True(_killerNetworkService.NetworkManager.GetDefaultNetworkInterfaceLimits(out long lDefaultUp, out long lDefaultDown));
+            Assert.True(lDefaultUp > 0);
+            Assert.True(rulesManager.GetCurrentPercentageBandwidthUsage(processDomainInfo, out iUp, out iDown));
+            Assert.Equal((int)(processDomainInfo.BandwidthUp.Rate * 100 / lDefaultUp), iUp);
+
             rulesManager.EnableRateTracking = false;
             rulesManager.GetProcessDomainlist(true, out listProcessDomainInfo);
             Assert.Equal(0, listProcessDomainInfo.Single(x => x.Name == strProcessName).BandwidthUp.Rate);
