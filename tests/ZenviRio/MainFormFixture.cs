@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Navigation;
@@ -23,6 +24,11 @@ namespace ZenviRio.Tests
 
         public MainFormFixture()
         {
+            // the example add-in's factory under the name of the Statistics add-in, beside the program
+            AssemblyBuilder assemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ZenviRio_Statistics"), AssemblyBuilderAccess.Save, AppDomain.CurrentDomain.BaseDirectory);
+            assemblyBuilder.DefineDynamicModule("ZenviRio_Statistics", "ZenviRio_Statistics.dll").DefineType("ZenviRio_Statistics.KillerAddInFactory", TypeAttributes.Public, typeof(ZenviRio_TestAddIn.KillerAddInFactory)).CreateType();
+            assemblyBuilder.Save("ZenviRio_Statistics.dll");
+
             var manualResetEventShown = new ManualResetEvent(false);
             _thread = new Thread(() =>
             {

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraBars.Navigation;
@@ -45,7 +47,7 @@ namespace ZenviRio.Tests
                 Assert.Equal((int)tupleTile.Item2, _mainFormFixture.SelectedPage);
             }
             Assert.Equal("DoubleShot", _mainFormFixture.Invoke(() => _mainFormFixture.Field<TileBarItem>("tileBarItem_DSXTend").Text));
-            foreach (string strTile in new[] { "tileBarItem_SmartAP", "tileBarItem_Statistics", "tileBarItem_WiredXTend", "tileBarItem_WirelessXtend" })
+            foreach (string strTile in new[] { "tileBarItem_SmartAP", "tileBarItem_WiredXTend", "tileBarItem_WirelessXtend" })
             {
                 Assert.False(_mainFormFixture.Invoke(() => _mainFormFixture.Field<TileBarItem>(strTile).Visible));
             }
@@ -175,9 +177,13 @@ namespace ZenviRio.Tests
             _mainFormFixture.Invoke(() => _mainFormFixture.Field<ToolStripMenuItem>("applicationsToolStripMenuItem").PerformClick());
             _mainFormFixture.Invoke(() => _mainFormFixture.Field<Button>("simpleButton_Help").PerformClick());
             KillerAddIn.IKillerWindowedAddIn killerWindowedAddIn = AddInNavPages.GetNavPageFromPageNumber((PageNumbers)_mainFormFixture.SelectedPage);
+            // as under LANG=en_US.UTF-8: the program's texts are English
+            CultureInfo cultureInfo = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
             string strHelpFilePath = killerWindowedAddIn.PreprocessHelpFilePath(KillerHelp.GetHelpFilePath(_killerNetworkService, killerWindowedAddIn.HelpPage));
-            Assert.EndsWith(".html#Applications", strHelpFilePath);
-            Assert.Contains("id=\"Applications\"", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help", "KillerHelp_iv.html")));
+            Thread.CurrentThread.CurrentUICulture = cultureInfo;
+            Assert.EndsWith("KillerHelp_en.html#Applications", strHelpFilePath);
+            Assert.Contains("id=\"Applications\"", File.ReadAllText(strHelpFilePath.Substring("file:///".Length).Split('#')[0]));
         }
 
         [Fact]
@@ -259,6 +265,14 @@ namespace ZenviRio.Tests
                 ((Button)controlAddIn.Controls["buttonDashboard"]).PerformClick();
             });
             Assert.Equal((int)PageNumbers.Dashboard, _mainFormFixture.SelectedPage);
+        }
+
+        [Fact]
+        public void Step11_AnAddInOnTheStatisticsPageIsShownByItsTile()
+        {
+            _mainFormFixture.Click("tileBarItem_Statistics");
+            Assert.Equal((int)PageNumbers.Statistics, _mainFormFixture.SelectedPage);
+            Assert.Same(AddInNavPages.GetNavPageFromPageNumber(PageNumbers.Statistics), _mainFormFixture.Invoke(() => _mainFormFixture.MainForm.GetCurrentlyActivePage().Controls[0]));
         }
 
         [Fact]

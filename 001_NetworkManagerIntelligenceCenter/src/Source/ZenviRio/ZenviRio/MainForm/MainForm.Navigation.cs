@@ -99,6 +99,7 @@ namespace ZenviRio
             xtraTabControl1.TabPages[8].VisibleChanged += XtraTabPage_VisibleChanged;
             xtraTabControl1.TabPages[9].VisibleChanged += XtraTabPage_VisibleChanged;
             xtraTabControl1.TabPages[10].VisibleChanged += XtraTabPage_VisibleChanged;
+            CreateExtraTabPages((int)PageNumbers.LAST_PAGE + 1 - xtraTabControl1.TabPages.Count);
 
             AddInNavPages.NavPage_PreferredWidthChanged += NavBarPages_NavBarPage_PreferredWidthChanged;
             xtraTabControl1.SelectedPageChanging += XtraTabControl1_SelectedPageChanging;
