@@ -170,6 +170,9 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class XtraForm : Form
     {
+        bool _bLoaded;
+        bool _bMinimizedOutOfSight;
+
         public XtraForm()
         {
             IconOptions = new FormIconOptions(this);
@@ -183,11 +186,66 @@ namespace DevExpress.XtraEditors
         public FormIconOptions IconOptions { get; private set; }
 
         /// <summary>
-        /// as on Windows, Shown comes after the Load handler has returned, even when it shows the form itself
+        /// as on Windows, Shown comes after the Load handler has returned, even when it shows the form itself, and not for a
+        /// form that it closed; and a form minimized before it was shown stays out of sight (see WindowState)
         /// </summary>
         protected override void OnShown(EventArgs e)
         {
-            BeginInvoke(new Action(() => base.OnShown(e)));
+            if (IsDisposed)
+            {
+                return;
+            }
+            BeginInvoke(new Action(() =>
+            {
+                if (_bMinimizedOutOfSight)
+                {
+                    Hide();
+                }
+                base.OnShown(e);
+            }));
+        }
+
+        /// <summary>
+        /// as on Windows, Load comes once: Mono raises it again when the handle is made anew (as ShowInTaskbar does)
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (!_bLoaded)
+            {
+                _bLoaded = true;
+                // until the form has been shown, Mono still tells the state that was set
+                _bMinimizedOutOfSight = FormWindowState.Minimized == base.WindowState;
+                base.OnLoad(e);
+            }
+        }
+
+        /// <summary>
+        /// as on Windows, a form minimized before it was shown stays minimized until its state is set again, and leaving that
+        /// state changes its size. Mono, with no window manager to keep it as an icon, shows such a form and tells it normal:
+        /// here it is hidden instead
+        /// </summary>
+        public new FormWindowState WindowState
+        {
+            get { return _bMinimizedOutOfSight ? FormWindowState.Minimized : base.WindowState; }
+            set
+            {
+                bool bRestored = _bMinimizedOutOfSight && FormWindowState.Minimized != value;
+                _bMinimizedOutOfSight &= !bRestored;
+                base.WindowState = value;
+                if (bRestored)
+                {
+                    OnSizeChanged(EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>
+        /// as on Windows, Close() closes a disabled form too: Mono's Form ignores the close of a disabled form
+        /// </summary>
+        public new void Close()
+        {
+            Enabled = true;
+            base.Close();
         }
     }
 
