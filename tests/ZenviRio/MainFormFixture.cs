@@ -27,6 +27,8 @@ namespace ZenviRio.Tests
             // the example add-in's factory under the name of the Statistics add-in, beside the program
             AssemblyBuilder assemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ZenviRio_Statistics"), AssemblyBuilderAccess.Save, AppDomain.CurrentDomain.BaseDirectory);
             assemblyBuilder.DefineDynamicModule("ZenviRio_Statistics", "ZenviRio_Statistics.dll").DefineType("ZenviRio_Statistics.KillerAddInFactory", TypeAttributes.Public, typeof(ZenviRio_TestAddIn.KillerAddInFactory)).CreateType();
+            // a new file: an application domain of ProgramStartTests may have the old one loaded
+            System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviRio_Statistics.dll"));
             assemblyBuilder.Save("ZenviRio_Statistics.dll");
 
             var manualResetEventShown = new ManualResetEvent(false);
