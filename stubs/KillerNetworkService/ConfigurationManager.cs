@@ -51,7 +51,7 @@ namespace MibeNo
         public void GetNetworkBandwidthDefaults(out long pi64BandwidthUp, out long pi64BandwidthDown)
         {
             Check();
-            LocalInterface localInterface = LocalInterface.GetAll().Find(x => x.Up && x.Gateway != "");
+            LocalInterface localInterface = NetworkManager.GetRoutingInterface();
             pi64BandwidthUp = pi64BandwidthDown = null == localInterface ? -1 : localInterface.LinkSpeedMbps * 1000000L;
         }
 

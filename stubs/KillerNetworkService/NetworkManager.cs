@@ -211,12 +211,20 @@ namespace MibeNo
         }
 
         /// <summary>
-        /// the ID of the interface that leads to a network, which the applications' traffic takes, or -1
+        /// the interface that leads to a network, which the applications' traffic takes, or null
+        /// </summary>
+        internal static LocalInterface GetRoutingInterface()
+        {
+            List<NetworkRecord> listNetworkRecord;
+            return Update(out listNetworkRecord).Find(x => x.Up && x.Gateway != "");
+        }
+
+        /// <summary>
+        /// the ID of the interface that leads to a network, or -1
         /// </summary>
         internal static int GetRoutingInterfaceID()
         {
-            List<NetworkRecord> listNetworkRecord;
-            LocalInterface localInterface = Update(out listNetworkRecord).Find(x => x.Up && x.Gateway != "");
+            LocalInterface localInterface = GetRoutingInterface();
             return null == localInterface ? -1 : GetInterfaceID(localInterface);
         }
 

@@ -357,12 +357,13 @@ namespace WelvoLorService
         {
             // the next instance is made before a client's handler may dispose its own, so that the pipe is never without
             // an instance: under Mono the last instance disposed takes the socket, and the clients waiting on it, along
-            var pipeNext = new NamedPipeServerStream(strPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
+            Func<NamedPipeServerStream> createPipe = () => new NamedPipeServerStream(strPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
+            NamedPipeServerStream pipeNext = createPipe();
             while (true)
             {
                 NamedPipeServerStream pipe = pipeNext;
                 pipe.WaitForConnection();
-                pipeNext = new NamedPipeServerStream(strPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
+                pipeNext = createPipe();
                 new Thread(() =>
                 {
                     try

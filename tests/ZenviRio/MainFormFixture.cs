@@ -71,7 +71,12 @@ namespace ZenviRio.Tests
 
         public T Field<T>(string strName)
         {
-            return (T)typeof(MainForm).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainForm);
+            return Field<T>(MainForm, strName);
+        }
+
+        public static T Field<T>(MainForm mainForm, string strName)
+        {
+            return (T)typeof(MainForm).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm);
         }
 
         /// <summary>

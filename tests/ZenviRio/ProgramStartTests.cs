@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Navigation;
@@ -40,7 +39,7 @@ namespace ZenviRio.Tests
                 return false;
             }
             formMessageBox.Invoke(new Action(formMessageBox.Close));
-            return _thread.Join(10000);
+            return WaitForTheEnd();
         }
 
         public bool WaitForShown()
@@ -53,22 +52,17 @@ namespace ZenviRio.Tests
         /// </summary>
         public bool Shows
         {
-            get { return (bool)_mainForm.Invoke(new Func<bool>(() => _mainForm.Visible && _mainForm.WindowState == FormWindowState.Normal && !Field<TileBarItem>("tileBarItem_SmartAP").Visible)); }
+            get { return (bool)_mainForm.Invoke(new Func<bool>(() => _mainForm.Visible && _mainForm.WindowState == FormWindowState.Normal && !MainFormFixture.Field<TileBarItem>(_mainForm, "tileBarItem_SmartAP").Visible)); }
         }
 
         public bool HasTrayIcon
         {
-            get { return (bool)_mainForm.Invoke(new Func<bool>(() => Field<NotifyIcon>("notifyIcon1").Visible && null != Field<NotifyIcon>("notifyIcon1").Icon)); }
+            get { return (bool)_mainForm.Invoke(new Func<bool>(() => MainFormFixture.Field<NotifyIcon>(_mainForm, "notifyIcon1").Visible && null != MainFormFixture.Field<NotifyIcon>(_mainForm, "notifyIcon1").Icon)); }
         }
 
         public void ClickMenuItem(string strName)
         {
-            _mainForm.Invoke(new Action(() => Field<ToolStripMenuItem>(strName).PerformClick()));
-        }
-
-        T Field<T>(string strName)
-        {
-            return (T)typeof(MainForm).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_mainForm);
+            _mainForm.Invoke(new Action(() => MainFormFixture.Field<ToolStripMenuItem>(_mainForm, strName).PerformClick()));
         }
 
         public bool WaitForTheEnd()
