@@ -240,6 +240,23 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
+        /// as on Windows, the controls keep their windows when the form's handle is made anew: Mono leaves the old windows
+        /// of their children behind, where a control hidden later shows as a black box. Here they are off the form meanwhile
+        /// </summary>
+        public new bool ShowInTaskbar
+        {
+            get { return base.ShowInTaskbar; }
+            set
+            {
+                var controls = new Control[Controls.Count];
+                Controls.CopyTo(controls, 0);
+                Controls.Clear();
+                base.ShowInTaskbar = value;
+                Controls.AddRange(controls);
+            }
+        }
+
+        /// <summary>
         /// as on Windows, Close() closes a disabled form too: Mono's Form ignores the close of a disabled form
         /// </summary>
         public new void Close()
