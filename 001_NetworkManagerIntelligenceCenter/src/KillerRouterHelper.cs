@@ -22,9 +22,9 @@ namespace ZenviRio
         {
             if (!_bThreadCheckForRouterRunning)
             {
+                _bThreadCheckForRouterRunning = true;
                 new Thread(() =>
                 {
-                    _bThreadCheckForRouterRunning = true;
                     CheckForKillerRouterAndUpdateIt(IKillerNetworkService);
                     _bThreadCheckForRouterRunning = false; 
 

@@ -398,6 +398,8 @@ namespace ZenviRio
                     bResult = Windows.Data.Json.JsonValue.TryParse(strResult, out JsonValue jsonResult);
                     if (bResult)
                     {
+                        bResult = false;
+
                         JsonObject jsonObject = jsonResult.GetObject();
                         if (jsonObject != null)
                         {
@@ -412,6 +414,7 @@ namespace ZenviRio
                                     JsonObject jsonObjectData = jsonArray[1].GetObject();
                                     if (jsonObjectData != null)
                                     {
+                                        bResult = true;
 
                                         string strData = jsonObjectData.GetNamedString("data");
                                         if ((strData != null) && (strData != ""))
@@ -463,6 +466,8 @@ namespace ZenviRio
                     bResult = Windows.Data.Json.JsonValue.TryParse(strResult, out JsonValue jsonResult);
                     if (bResult)
                     {
+                        bResult = false;
+
                         JsonObject jsonObject = jsonResult.GetObject();
                         if (jsonObject != null)
                         {
@@ -477,6 +482,7 @@ namespace ZenviRio
                                     JsonObject jsonObjectData = jsonArray[1].GetObject();
                                     if (jsonObjectData != null)
                                     {
+                                        bResult = true;
 
                                         string strData = jsonObjectData.GetNamedString("data");
                                         if ((strData != null) && (strData != ""))

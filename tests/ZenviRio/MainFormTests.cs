@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -204,6 +205,16 @@ namespace ZenviRio.Tests
             StandInService.Set("Running", 1);
             Assert.True(StandInService.WaitFor(() => !_mainFormFixture.Invoke(() => _mainFormFixture.Field<Control>("panelControlServiceNotRunning").Visible)));
             Assert.True(_killerNetworkService.ServiceConnected());
+
+            // back before the polling has stopped: it goes on
+            var eventHandler = (EventHandler<ServiceConnectionStateEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ServiceConnectionStateEventArgs>), _mainFormFixture.MainForm, "Service_ServiceConnectionChangedState");
+            _mainFormFixture.Invoke(() =>
+            {
+                eventHandler(null, new ServiceConnectionStateEventArgs(false));
+                eventHandler(null, new ServiceConnectionStateEventArgs(true));
+            });
+            BackgroundWorker backgroundWorker = _mainFormFixture.Field<BackgroundWorker>("_backgroundWorker");
+            Assert.True(StandInService.WaitFor(() => _mainFormFixture.Invoke(() => backgroundWorker.IsBusy && !backgroundWorker.CancellationPending)));
         }
 
         [Fact]
@@ -265,6 +276,10 @@ namespace ZenviRio.Tests
                 ((Button)controlAddIn.Controls["buttonDashboard"]).PerformClick();
             });
             Assert.Equal((int)PageNumbers.Dashboard, _mainFormFixture.SelectedPage);
+
+            // made visible and active by another add-in, its page is shown
+            _mainFormFixture.Invoke(() => killerAddInHost.SetVisible(AddInNavPages.GetNavPageFromPageNumber(PageNumbers.AddInTest), true, true));
+            Assert.Equal((int)PageNumbers.AddInTest, _mainFormFixture.SelectedPage);
         }
 
         [Fact]

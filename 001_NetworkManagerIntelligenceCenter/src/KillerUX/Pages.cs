@@ -285,6 +285,7 @@ namespace KillerUX
         /// </summary>
         void ShowActions()
         {
+            flowLayoutPanelActions.Controls.Cast<Control>().ToList().ForEach(x => x.Dispose());
             flowLayoutPanelActions.Controls.Clear();
             IActivityLogEvent activityLogEvent = GetSelected<IActivityLogEvent>(listViewEvents);
             if (null == activityLogEvent)

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -18,11 +19,19 @@ namespace KillerUserControls
     /// </summary>
     public class Panel_Skinned : PanelControl
     {
-        public string SkinItemName { get; set; }
+        private string _strSkinItemName;
+
+        public string SkinItemName
+        {
+            get { return _strSkinItemName; }
+            set { _strSkinItemName = value; RefreshSkinColor(); }
+        }
 
         public Panel_Skinned()
         {
-            UserLookAndFeel.Default.StyleChanged += (sender, e) => RefreshSkinColor();
+            EventHandler eventHandlerStyleChanged = (sender, e) => RefreshSkinColor();
+            UserLookAndFeel.Default.StyleChanged += eventHandlerStyleChanged;
+            Disposed += (sender, e) => UserLookAndFeel.Default.StyleChanged -= eventHandlerStyleChanged;
             RefreshSkinColor();
         }
 
@@ -41,7 +50,9 @@ namespace KillerUserControls
         public static void EnrolControlsInAutoForegroundColorUpdate(Control control)
         {
             UpdateColors(control);
-            UserLookAndFeel.Default.StyleChanged += (sender, e) => UpdateColors(control);
+            EventHandler eventHandlerStyleChanged = (sender, e) => UpdateColors(control);
+            UserLookAndFeel.Default.StyleChanged += eventHandlerStyleChanged;
+            control.Disposed += (sender, e) => UserLookAndFeel.Default.StyleChanged -= eventHandlerStyleChanged;
         }
 
         static void UpdateColors(Control control)

@@ -7,14 +7,37 @@ using Microsoft.Win32;
 namespace KillerUtils
 {
     /// <summary>
-    /// a BackgroundWorker that starts only when it is not already at work
+    /// a BackgroundWorker that starts only when it is not already at work; started while a cancelled run still ends,
+    /// it runs again once that run has ended
     /// </summary>
     public class KillerBackgroundWorker : BackgroundWorker
     {
+        private bool _bRunAgain = false;
+
         public new void RunWorkerAsync()
         {
             if (!IsBusy)
             {
+                base.RunWorkerAsync();
+            }
+            else
+            {
+                _bRunAgain = CancellationPending;
+            }
+        }
+
+        public new void CancelAsync()
+        {
+            _bRunAgain = false;
+            base.CancelAsync();
+        }
+
+        protected override void OnRunWorkerCompleted(RunWorkerCompletedEventArgs e)
+        {
+            base.OnRunWorkerCompleted(e);
+            if (_bRunAgain)
+            {
+                _bRunAgain = false;
                 base.RunWorkerAsync();
             }
         }
@@ -73,6 +96,7 @@ namespace KillerUtils
         {
             Win32API.SendMessage(control.Handle, Win32API.WM_SETREDRAW, (IntPtr)1, IntPtr.Zero);
             control.ResumeLayout();
+            control.Invalidate(true);
         }
     }
 

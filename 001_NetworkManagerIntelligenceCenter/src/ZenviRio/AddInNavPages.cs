@@ -381,6 +381,7 @@ namespace ZenviRio
                 pIKillerWindowedAddIn.Dock = DockStyle.Fill;
 
                 InitializeDictionariesForAddIn(pageNumber, pIKillerWindowedAddIn);
+                _listIKillerWindowedAddInAddInsWindowed.Add(pIKillerWindowedAddIn);
             }
         }
 

@@ -12,6 +12,7 @@ namespace ZenviRio
         #region Data
 
         private static StoreContext _context = null;
+        private static Form _formOwner = null;
 
         private static volatile bool _bDownloadInProgress = false;
         private static volatile int _iUpdateCount = 0;
@@ -51,11 +52,16 @@ namespace ZenviRio
             {
                 if (form == null || !form.Visible)
                 {
-                    form = new Form();
-                    form.FormBorderStyle = FormBorderStyle.None;
-                    form.Size = new System.Drawing.Size(1, 1);
-                    form.Visible = true;
-                    form.Size = new System.Drawing.Size(1, 1);
+                    // one small window owns the store's dialogs, made once
+                    if (_formOwner == null)
+                    {
+                        _formOwner = new Form();
+                        _formOwner.FormBorderStyle = FormBorderStyle.None;
+                        _formOwner.Size = new System.Drawing.Size(1, 1);
+                        _formOwner.Visible = true;
+                        _formOwner.Size = new System.Drawing.Size(1, 1);
+                    }
+                    form = _formOwner;
                 }
 
                 if (form != null)

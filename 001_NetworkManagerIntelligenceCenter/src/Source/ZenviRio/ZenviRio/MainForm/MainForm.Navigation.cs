@@ -368,7 +368,7 @@ namespace ZenviRio
         public bool SetVisible(IKillerAddIn IkillerAddIn, bool bVisible, bool bActive)
         {
             bool bResult = false;
-            bActive = IsCurrentlyActive(IkillerAddIn);
+            bActive = bActive || IsCurrentlyActive(IkillerAddIn);
 
             IKillerWindowedAddIn windowedAddIn = IkillerAddIn as IKillerWindowedAddIn;
             if (windowedAddIn != null)
@@ -494,7 +494,7 @@ namespace ZenviRio
                     {
                         ShowPage(pageNumber);
                     }
-                    else
+                    else if (_pageNumberSelected == pageNumber)
                     {
                         ShowPage(PageNumbers._pageNumberOverview);
                     }

@@ -173,7 +173,7 @@ namespace ZenviRio
             bool bIsPackaged = (iError != KillerUtils.Win32API.APPMODEL_ERROR_NO_PACKAGE);
             tileBarItem_AppModeCreator.Text = KillerUX.CategoriesPageLogic.GetCategoryDisplayNameByName("Creator");
 
-            if (Environment.OSVersion.Version.Major == 10 && Environment.OSVersion.Version.Minor > 22000)
+            if (Environment.OSVersion.Version.Major == 10 && Environment.OSVersion.Version.Build >= 22000)
             {
                 // Windows 11, set the corner preference
                 KillerUtils.Win32API.DWMWINDOWATTRIBUTE DWMWA_WINDOW_CORNER_PREFERENCE = KillerUtils.Win32API.DWMWINDOWATTRIBUTE.DWMWA_WINDOW_CORNER_PREFERENCE;
@@ -293,6 +293,8 @@ namespace ZenviRio
             }
             catch (Exception)
             {
+                // the service could not be set up: as when it does not answer
+                ServiceDisconnected();
             }
 
             if (_bVisible)
@@ -384,7 +386,10 @@ namespace ZenviRio
                 }
                 if (_pITaskbarList3 != null)
                 {
-                    _pITaskbarList3.SetOverlayIcon(Handle, ZenviRio.Properties.Resources.ZenviRio_NotificationO.Handle, "");
+                    using (Icon iconOverlay = ZenviRio.Properties.Resources.ZenviRio_NotificationO)
+                    {
+                        _pITaskbarList3.SetOverlayIcon(Handle, iconOverlay.Handle, "");
+                    }
                 }
             }
             else
@@ -750,12 +755,12 @@ namespace ZenviRio
                         UpdateKeyboardNavigationStatus();
 
                         worker.ReportProgress(0);
-
-                        Thread.Sleep(_iPollInterval);
                     }
                     catch (System.Exception)
                     {
                     }
+
+                    Thread.Sleep(_iPollInterval);
                 }
             }
             e.Cancel = true;
@@ -986,7 +991,7 @@ namespace ZenviRio
             {
                 if (_lastFormWindowState == FormWindowState.Minimized)
                 {
-                    if (_IKillerNetworkService.ServiceConnected() == true)
+                    if (_IKillerNetworkService != null && _IKillerNetworkService.ServiceConnected() == true)
                     {
                         StartBackgroundThread();
                     }
