@@ -326,9 +326,9 @@ namespace WelvoLor
         {
             // converts strings from \uNNNN format to a single escaped char
             string result = unicode_escaped;
+            result = result.Replace(@"\\", @"\"); // a doubly escaped \\uNNNN is one escape
             Regex myReg = new Regex(@"\\[uU]([0-9A-Fa-f]{4})");
             result = myReg.Replace(result, match => ((char)int.Parse(match.Value.Substring(2), NumberStyles.HexNumber)).ToString());
-            result = result.Replace(@"\", "");
             return result;
         }
 

@@ -32,7 +32,8 @@ namespace WelvoLor
         static ulong GetULong(string strGuid, string strName)
         {
             object oValue = GetValue(strGuid, strName);
-            return null == oValue ? 0 : Convert.ToUInt64(oValue);
+            // a DWORD or QWORD comes back signed
+            return null == oValue ? 0 : oValue is int ? (uint)(int)oValue : oValue is long ? (ulong)(long)oValue : Convert.ToUInt64(oValue);
         }
 
         static bool GetBool(string strGuid, string strName)

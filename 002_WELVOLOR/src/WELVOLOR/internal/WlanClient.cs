@@ -190,6 +190,10 @@ namespace WelvoLor
                 {
                     throw;
                 }
+                finally
+                {
+                    Marshal.FreeHGlobal(pDesiredBssidList_IntPtr);
+                }
             }
             else if ((bssid_str != null) && (bssid_str.Length > 0))
             {
@@ -233,6 +237,10 @@ namespace WelvoLor
                 catch (Exception EX2_in)
                 {
                     throw;
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(pDesiredBssidList_IntPtr);
                 }
             }
             else
@@ -402,21 +410,21 @@ namespace WelvoLor
                                     {
                                         profileAndSSID.SSID_str = node.InnerText;
 
+                                        if (target_ssid != null)
+                                        {
+                                            if (target_ssid == profileAndSSID.SSID_str)
+                                            {
+                                                found_target = true;
+                                                DEBUG.DEBUG_OUT(200, "WlanClient.GetAllWifiProfilesWithSSID - found target " + target_ssid + "\n");
+                                            }
+                                        }
+
                                         if (_dictionaryGuid2dictionarySSID2ProfileName.ContainsKey(interfaceGuid))
                                         {
                                             if (_dictionaryGuid2dictionarySSID2ProfileName[interfaceGuid].Count < MAX_PROFILES_PER_GUID)
                                             {
                                                 _dictionaryGuid2dictionarySSID2ProfileName[interfaceGuid][node.InnerText] = wlan_profile_info.strProfileName;
                                                 DEBUG.DEBUG_OUT(200, "WlanClient.GetAllWifiProfilesWithSSID - ssid=[" + profileAndSSID.SSID_str + "], profile=[" + wlan_profile_info.strProfileName + "], Found xpath '" + xpath + "' \n");
-
-                                                if (target_ssid != null)
-                                                {
-                                                    if (target_ssid == profileAndSSID.SSID_str)
-                                                    {
-                                                        found_target = true;
-                                                        DEBUG.DEBUG_OUT(200, "WlanClient.GetAllWifiProfilesWithSSID - found target " + target_ssid + "\n");
-                                                    }
-                                                }
                                             }
                                             else
                                             {

@@ -648,7 +648,7 @@ namespace WelvoLor
                     if (fComma)
                         strRetVal += ", ";
 
-                    strRetVal += "\"" + s + "\"";
+                    strRetVal += "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 
                     fComma = true;
 
@@ -700,7 +700,7 @@ namespace WelvoLor
                     if (fComma)
                         strRetVal += ", ";
 
-                    strRetVal += "\"" + s + "\"";
+                    strRetVal += "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 
                     fComma = true;
 

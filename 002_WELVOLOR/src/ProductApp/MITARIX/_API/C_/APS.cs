@@ -874,7 +874,7 @@ namespace WelvoLor
 
                         if (target_is_open || WlanClient._dictionaryGuid2dictionarySSID2ProfileName[MAIN.SelectedGuidAsGuid].ContainsKey(ssid))
                         {
-                            string profileName = WlanClient._dictionaryGuid2dictionarySSID2ProfileName[MAIN.SelectedGuidAsGuid][ssid];
+                            string profileName = target_is_open ? "" : WlanClient._dictionaryGuid2dictionarySSID2ProfileName[MAIN.SelectedGuidAsGuid][ssid];
 
                             if (target_is_open || profileName.Length > 0)
                             {
