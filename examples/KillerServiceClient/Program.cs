@@ -47,12 +47,15 @@ namespace KillerServiceClient
 
             List<IProcessDomainInfo> listProcessDomainInfo;
             killerNetworkService.RulesManager.GetProcessDomainlist(true, out listProcessDomainInfo);
-            IProcessDomainInfo processDomainInfo = listProcessDomainInfo.First();
-            processDomainInfo.Priority = 1;
-            processDomainInfo.Category = "Example";
-            killerNetworkService.RulesManager.UpdateRule(processDomainInfo);
-            killerNetworkService.RulesManager.GetProcessDomainlist(true, out listProcessDomainInfo);
-            Console.WriteLine("Application rule: " + listProcessDomainInfo.First(x => x.Name == processDomainInfo.Name));
+            IProcessDomainInfo processDomainInfo = listProcessDomainInfo.FirstOrDefault();
+            if (null != processDomainInfo)
+            {
+                processDomainInfo.Priority = 1;
+                processDomainInfo.Category = "Example";
+                killerNetworkService.RulesManager.UpdateRule(processDomainInfo);
+                killerNetworkService.RulesManager.GetProcessDomainlist(true, out listProcessDomainInfo);
+                Console.WriteLine("Application rule: " + listProcessDomainInfo.First(x => x.Name == processDomainInfo.Name));
+            }
 
             int iValue;
             killerNetworkService.ConfigurationManager.SetConfigurationAttribute("ExampleAttribute", 42);

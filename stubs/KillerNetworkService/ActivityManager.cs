@@ -170,9 +170,7 @@ namespace MibeNo
         {
             lock (_oLock)
             {
-                // an entry that names no service is a slot the client left empty
-                int[] iArrayIndex = Enumerable.Range(0, pArrayServiceName.Length).Where(i => !string.IsNullOrEmpty(pArrayServiceName[i])).ToArray();
-                dictionary[key] = new ServiceActionList { ServiceName = iArrayIndex.Select(i => pArrayServiceName[i]).ToArray(), ServiceStartType = iArrayIndex.Select(i => pArrayServiceStartType[i]).ToArray(), ServiceState = iArrayIndex.Select(i => pArrayServiceState[i]).ToArray(), Wait = iArrayIndex.Select(i => pArrayWait[i]).ToArray() };
+                dictionary[key] = new ServiceActionList { ServiceName = pArrayServiceName, ServiceStartType = pArrayServiceStartType, ServiceState = pArrayServiceState, Wait = pArrayWait };
             }
         }
 

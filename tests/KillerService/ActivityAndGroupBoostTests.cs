@@ -41,8 +41,9 @@ namespace ZenviRio.Tests
             Assert.Equal(GroupBoostState.GROUPBOOSTSTATE_MANUAL_ON, groupBoostState);
             Assert.True(groupBoostManager.ClearBoostedGroups());
 
-            Assert.True(groupBoostManager.SetBoostedGroupPriorityActionList(1, new List<IGroupBoostActionInfo> { GroupBoostActionInfoFactory.CreateGroupBoostActionInfo(1, Process.GetCurrentProcess().ProcessName, ServiceStart.SERVICESTART_DEMAND, ServiceState.SERVICESTATE_RUNNING, false) }));
-            Assert.True(groupBoostManager.SetBoostedGroupCategoryActionList("Gaming", new List<IGroupBoostActionInfo> { GroupBoostActionInfoFactory.CreateGroupBoostActionInfo("Gaming", "spooler", ServiceStart.SERVICESTART_DISABLED, ServiceState.SERVICESTATE_STOPPED, true) }));
+            // a list takes only its own priority's or category's actions
+            Assert.True(groupBoostManager.SetBoostedGroupPriorityActionList(1, new List<IGroupBoostActionInfo> { GroupBoostActionInfoFactory.CreateGroupBoostActionInfo(1, Process.GetCurrentProcess().ProcessName, ServiceStart.SERVICESTART_DEMAND, ServiceState.SERVICESTATE_RUNNING, false), GroupBoostActionInfoFactory.CreateGroupBoostActionInfo(2, "spooler", ServiceStart.SERVICESTART_DEMAND, ServiceState.SERVICESTATE_RUNNING, false) }));
+            Assert.True(groupBoostManager.SetBoostedGroupCategoryActionList("Gaming", new List<IGroupBoostActionInfo> { GroupBoostActionInfoFactory.CreateGroupBoostActionInfo("Gaming", "spooler", ServiceStart.SERVICESTART_DISABLED, ServiceState.SERVICESTATE_STOPPED, true), GroupBoostActionInfoFactory.CreateGroupBoostActionInfo("Voice", "wuauserv", ServiceStart.SERVICESTART_DISABLED, ServiceState.SERVICESTATE_STOPPED, true) }));
             Assert.False(groupBoostManager.SetBoostedGroupCategoryActionList("Empty", new List<IGroupBoostActionInfo>()));
 
             Assert.True(groupBoostManager.GetBoostedGroupPriorityList(out Dictionary<int, List<IGroupBoostActionInfo>> dictionaryPriority));

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using KillerService;
 using MibeNo;
 using Xunit;
@@ -34,6 +35,15 @@ namespace ZenviRio.Tests
             Assert.Equal(networkInterfaceInfo.NetworkInfoID, iNetworkInfoID);
             Assert.Contains(NetworkManager.GetCurrentlyConnectedNetworkInfoList(), x => x.ID == iNetworkInfoID);
             Assert.False(NetworkManager.GetNetworkInfoIDFromNetworkInterfaceInfoID(-1, out iNetworkInfoID));
+
+            // read while the lists are refreshed: all of them
+            int iNetworkCount = NetworkManager.GetNetworkInfoList().Count;
+            Task taskRefresh = Task.Run(() => Enumerable.Range(0, 20).ToList().ForEach(x => NetworkManager.RefreshCachedData()));
+            while (!taskRefresh.IsCompleted)
+            {
+                Assert.Equal(iNetworkCount, NetworkManager.GetNetworkInfoList().Count);
+            }
+            taskRefresh.Wait();
         }
 
         [Fact]

@@ -83,6 +83,13 @@ namespace ZenviRio.Tests
             Assert.True(rulesManager.GetCurrentPercentageBandwidthUsage(processDomainInfo, out iUp, out iDown));
             Assert.Equal((int)(processDomainInfo.BandwidthUp.Rate * 100 / lDefaultUp), iUp);
 
+            // a limit of 0 leaves the share at 0
+            networkInfo.BandwidthDown = 0;
+            _killerNetworkService.NetworkManager.SetNetworkInfoLimits(networkInfo);
+            _killerNetworkService.NetworkManager.RefreshCachedData();
+            Assert.True(rulesManager.GetCurrentPercentageBandwidthUsage(processDomainInfo, out iUp, out iDown));
+            Assert.Equal(0, iDown);
+
             rulesManager.EnableRateTracking = false;
             rulesManager.GetProcessDomainlist(true, out listProcessDomainInfo);
             Assert.Equal(0, listProcessDomainInfo.Single(x => x.Name == strProcessName).BandwidthUp.Rate);

@@ -13,6 +13,7 @@ namespace KillerService
 
         static readonly object _oLockConnection = new object();
         static readonly object _oLockWatch = new object();
+        static readonly object _oLockState = new object();
         static Timer _timerWatch = null;
         static bool _bConnected = false;
 
@@ -45,17 +46,21 @@ namespace KillerService
         /// </summary>
         internal static void Shutdown()
         {
-            lock (_oLockConnection)
+            // after a watch that is under way
+            lock (_oLockWatch)
             {
-                if (null != _timerWatch)
+                lock (_oLockConnection)
                 {
-                    _timerWatch.Dispose();
-                    _timerWatch = null;
+                    if (null != _timerWatch)
+                    {
+                        _timerWatch.Dispose();
+                        _timerWatch = null;
+                    }
+                    BWCServiceController.ReleaseServiceConnection();
                 }
-                BWCServiceController.ReleaseServiceConnection();
-            }
 
-            SetConnected(false);
+                SetConnected(false);
+            }
         }
 
         static void WatchService(object oState)
@@ -92,16 +97,20 @@ namespace KillerService
 
         static void SetConnected(bool bConnected)
         {
-            if (bConnected == _bConnected)
+            // one change at a time, reported in its order
+            lock (_oLockState)
             {
-                return;
-            }
-            _bConnected = bConnected;
+                if (bConnected == _bConnected)
+                {
+                    return;
+                }
+                _bConnected = bConnected;
 
-            var serviceConnectionChangedState = ServiceConnectionChangedState;
-            if (null != serviceConnectionChangedState)
-            {
-                serviceConnectionChangedState(null, new ServiceConnectionStateEventArgs(bConnected));
+                var serviceConnectionChangedState = ServiceConnectionChangedState;
+                if (null != serviceConnectionChangedState)
+                {
+                    serviceConnectionChangedState(null, new ServiceConnectionStateEventArgs(bConnected));
+                }
             }
         }
     }

@@ -2378,6 +2378,8 @@ namespace KillerService
 
             if (null != _pIGroupBoostManager)
             {
+                // only the actions of this priority are sent
+                listGroupBoostActionInfo = listGroupBoostActionInfo.Where(x => x.Type == GroupBoostActionInfoType.ePriority && x.Priority == iPriority).ToList();
                 if(listGroupBoostActionInfo.Count() > 0)
                 {
                     string[] strArrayServiceName = new string[listGroupBoostActionInfo.Count()];
@@ -2459,6 +2461,8 @@ namespace KillerService
 
             if (null != _pIGroupBoostManager)
             {
+                // only the actions of this category are sent
+                listGroupBoostActionInfo = listGroupBoostActionInfo.Where(x => x.Type == GroupBoostActionInfoType.eCategory && x.Category == strCategory).ToList();
                 if (listGroupBoostActionInfo.Count() > 0)
                 {
                     string[] strArrayServiceName = new string[listGroupBoostActionInfo.Count()];
@@ -2468,7 +2472,7 @@ namespace KillerService
 
                     for (int i = 0; i < listGroupBoostActionInfo.Count(); i++)
                     {
-                        if (listGroupBoostActionInfo[i].Type == 0 && listGroupBoostActionInfo[i].Category == strCategory)
+                        if (listGroupBoostActionInfo[i].Type == GroupBoostActionInfoType.eCategory && listGroupBoostActionInfo[i].Category == strCategory)
                         {
                             strArrayServiceName[i] = listGroupBoostActionInfo[i].ServiceName;
                             iArrayServiceStartTypes[i] = (int)listGroupBoostActionInfo[i].ServiceStartType;
@@ -4667,7 +4671,10 @@ namespace KillerService
 
         internal static List<INetworkInfo> GetNetworkInfoList()
         {
-            return _listNetworkInfo.ToList<INetworkInfo>(); // shallow-copy list
+            lock (_oLockListNetworkInfo)
+            {
+                return _listNetworkInfo.ToList<INetworkInfo>(); // shallow-copy list
+            }
         }
         internal static List<INetworkInterfaceInfoDetailed> GetNetworkInterfaceInfoDetailedList()
         {
@@ -4824,8 +4831,15 @@ namespace KillerService
                     bSuccess = GetCurrentUploadDownloadLimits(networkInfo, out lUploadLimit, out lDownloadLimit);
                     if (bSuccess == true)
                     {
-                        iCurrentPercentageBandwidthUsageUp = (int)((processDomainInfo.BandwidthUp.Rate * 100) / lUploadLimit);
-                        iCurrentPercentageBandwidthUsageDown = (int)((processDomainInfo.BandwidthDown.Rate * 100) / lDownloadLimit);
+                        // a limit of 0, or none (-1), leaves the share at 0
+                        if (lUploadLimit > 0)
+                        {
+                            iCurrentPercentageBandwidthUsageUp = (int)((processDomainInfo.BandwidthUp.Rate * 100) / lUploadLimit);
+                        }
+                        if (lDownloadLimit > 0)
+                        {
+                            iCurrentPercentageBandwidthUsageDown = (int)((processDomainInfo.BandwidthDown.Rate * 100) / lDownloadLimit);
+                        }
                     }
                 }
             }
