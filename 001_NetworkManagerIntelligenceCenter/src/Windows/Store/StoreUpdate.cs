@@ -53,15 +53,11 @@ namespace ZenviRio
                 if (form == null || !form.Visible)
                 {
                     // one small window owns the store's dialogs, made once
-                    if (_formOwner == null)
-                    {
-                        _formOwner = new Form();
-                        _formOwner.FormBorderStyle = FormBorderStyle.None;
-                        _formOwner.Size = new System.Drawing.Size(1, 1);
-                        _formOwner.Visible = true;
-                        _formOwner.Size = new System.Drawing.Size(1, 1);
-                    }
-                    form = _formOwner;
+                    form = _formOwner = _formOwner ?? new Form();
+                    form.FormBorderStyle = FormBorderStyle.None;
+                    form.Size = new System.Drawing.Size(1, 1);
+                    form.Visible = true;
+                    form.Size = new System.Drawing.Size(1, 1);
                 }
 
                 if (form != null)
