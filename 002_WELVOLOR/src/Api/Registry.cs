@@ -29,11 +29,16 @@ namespace WelvoLor
             }
         }
 
+        static ulong ToULong(object oValue)
+        {
+            // a DWORD or QWORD comes back signed
+            return oValue is int ? (uint)(int)oValue : oValue is long ? (ulong)(long)oValue : Convert.ToUInt64(oValue);
+        }
+
         static ulong GetULong(string strGuid, string strName)
         {
             object oValue = GetValue(strGuid, strName);
-            // a DWORD or QWORD comes back signed
-            return null == oValue ? 0 : oValue is int ? (uint)(int)oValue : oValue is long ? (ulong)(long)oValue : Convert.ToUInt64(oValue);
+            return null == oValue ? 0 : ToULong(oValue);
         }
 
         static bool GetBool(string strGuid, string strName)
@@ -53,7 +58,7 @@ namespace WelvoLor
             {
                 return false;
             }
-            tValue = (T)Convert.ChangeType(oValue, typeof(T));
+            tValue = (T)Convert.ChangeType(typeof(T) == typeof(ulong) ? ToULong(oValue) : oValue, typeof(T));
             return true;
         }
 
