@@ -152,9 +152,9 @@ namespace ZenviRio
 
         internal static KillerAddIn.IKillerAddIn GetAddIn(string strName)
         {
-            KillerAddIn.IKillerAddIn this_result = null;
-            _dictNameToAddIn.TryGetValue(strName, out this_result);
-            return this_result;
+            KillerAddIn.IKillerAddIn killerAddIn = null;
+            _dictNameToAddIn.TryGetValue(strName, out killerAddIn);
+            return killerAddIn;
         }
 
         internal static List<KillerAddIn.IKillerAddIn> GetAddIns

@@ -16,7 +16,7 @@ namespace KillerUX
 
     public static class Constants
     {
-        public const int DefatulPollInterval = 1000;
+        public const int DefaultPollInterval = 1000;
     }
 
     /// <summary>

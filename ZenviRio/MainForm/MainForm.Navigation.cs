@@ -171,57 +171,57 @@ namespace ZenviRio
 
         private void tileBarItem_Dashboard_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberOverview);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberOverview);
         }
 
         private void tileBarItem_Apps_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberApplications);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberApplications);
         }
 
         private void tileBarItem_Wifi_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberWifi);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberWifi);
         }
 
         private void tileBarItem_GroupBoost_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberGroupBoost);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberGroupBoost);
         }
 
         private void tileBarItem_Settings_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberSettings);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberSettings);
         }
 
         private void tileBarItem_MultiInterface_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberDSPro);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberDSPro);
         }
 
         private void tileBarItem_Notifications_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberNotifications);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberNotifications);
         }
 
         private void tileBarItem_xTendWired_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberWiredXtend);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberWiredXtend);
         }
 
         private void tileBarItem_SmartAP_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberSmartAP);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberSmartAP);
         }
 
         private void tileBarItem_xTendWireless_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberWirelessXtend);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberWirelessXtend);
         }
 
         private void tileBarItem_Statistics_ItemClick(object sender, TileItemEventArgs e)
         {
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberStatistics);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberStatistics);
         }
 
         #endregion

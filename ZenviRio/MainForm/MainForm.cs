@@ -875,7 +875,7 @@ namespace ZenviRio
                     if (_bPollIntervalRetrieved == false)
                     {
                         // We failed to retrieve the poll interval, so we try another time.
-                        _iPollInterval = KillerUX.Constants.DefatulPollInterval;
+                        _iPollInterval = KillerUX.Constants.DefaultPollInterval;
                     }
                 }
             }
@@ -1310,7 +1310,7 @@ namespace ZenviRio
         {
             ShowPage(PageNumbers._pageNumberSettings);
 
-            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, 5, 23, (int)_pageNumberSelected, (int)PageNumbers._pageNumberSettings);
+            ETW_EventSourceUserExperienceData.Default.TrackUserExperienceData(2, (int)KillerAddIn.UserExperienceReportFeatureEventTypes.ReportFeatureEventType_MiscUserInteraction, (int)KillerAddIn.UserExperienceReportMiscInteractionType.ReportMiscInteractionType_PageChange, (int)_pageNumberSelected, (int)PageNumbers._pageNumberSettings);
         }
 
         #region Menu Functions
