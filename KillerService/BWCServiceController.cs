@@ -824,8 +824,8 @@ namespace KillerService
                                                           lArrayDownRate[i],
                                                           lArrayUpBytes[i],
                                                           lArrayDownBytes[i],
-                                                          (long)iArrayVoIPRxFramesLost[i],
-                                                          (long)iArrayVoIPRxFrameJitter[i]
+                                                          iArrayVoIPRxFramesLost[i],
+                                                          iArrayVoIPRxFrameJitter[i]
                                                           ));
 
                 }
@@ -880,8 +880,8 @@ namespace KillerService
                                                         lArrayDownRate[i],
                                                         lArrayUpBytes[i],
                                                         lArrayDownBytes[i],
-                                                        (long)iArrayVoIPRxFramesLost[i],
-                                                        (long)iArrayVoIPRxFrameJitter[i]
+                                                        iArrayVoIPRxFramesLost[i],
+                                                        iArrayVoIPRxFrameJitter[i]
                                                         ));
 
                 }
@@ -983,7 +983,7 @@ namespace KillerService
 
             if (null != _pIConfigurationManager)
             {
-                iMultiInterfaceRoutingManagerType = (int)_pIMultiInterfaceManager.MultiInterfaceRoutingManagerType;
+                iMultiInterfaceRoutingManagerType = _pIMultiInterfaceManager.MultiInterfaceRoutingManagerType;
 
                 bSuccess = true;
             }
@@ -2293,7 +2293,7 @@ namespace KillerService
                 {
                     strArrayServiceName[i] = listServiceActionInfo[i].Name;
                     iArrayServiceState[i] = (int)listServiceActionInfo[i].ServiceState;
-                    bArrayServiceWait[i] = (bool)listServiceActionInfo[i].Wait;
+                    bArrayServiceWait[i] = listServiceActionInfo[i].Wait;
                 }
 
                 _pIActivityManager.SetPriorityConnectionCountTriggeredRule(priorityConnectionCountTriggeredInfo.Priority,
@@ -2394,7 +2394,7 @@ namespace KillerService
                             strArrayServiceName[i] = listGroupBoostActionInfo[i].ServiceName;
                             iArrayServiceStartTypes[i] = (int)listGroupBoostActionInfo[i].ServiceStartType;
                             iArrayServiceState[i] = (int)listGroupBoostActionInfo[i].ServiceState;
-                            bArrayWait[i] = (bool)listGroupBoostActionInfo[i].Wait;
+                            bArrayWait[i] = listGroupBoostActionInfo[i].Wait;
                         }
                     }
 
@@ -2477,7 +2477,7 @@ namespace KillerService
                             strArrayServiceName[i] = listGroupBoostActionInfo[i].ServiceName;
                             iArrayServiceStartTypes[i] = (int)listGroupBoostActionInfo[i].ServiceStartType;
                             iArrayServiceState[i] = (int)listGroupBoostActionInfo[i].ServiceState;
-                            bArrayWait[i] = (bool)listGroupBoostActionInfo[i].Wait;
+                            bArrayWait[i] = listGroupBoostActionInfo[i].Wait;
                         }
                     }
                 
