@@ -179,7 +179,7 @@ namespace WelvoLor
                 wlAN_CONNECTION_PARAMETERS.strProfile = profile;
                 wlAN_CONNECTION_PARAMETERS.dot11BssType = bssType;
                 wlAN_CONNECTION_PARAMETERS.pDesiredBssidList_IntPtr = pDesiredBssidList_IntPtr;
-                wlAN_CONNECTION_PARAMETERS.dwFlags = (NativeWifi.WLAN_CONNECTION_FLAGS)0;
+                wlAN_CONNECTION_PARAMETERS.dwFlags = 0;
 
                 try
                 {
@@ -227,7 +227,7 @@ namespace WelvoLor
                 wlAN_CONNECTION_PARAMETERS.strProfile = profile;
                 wlAN_CONNECTION_PARAMETERS.dot11BssType = bssType;
                 wlAN_CONNECTION_PARAMETERS.pDesiredBssidList_IntPtr = pDesiredBssidList_IntPtr;
-                wlAN_CONNECTION_PARAMETERS.dwFlags = (NativeWifi.WLAN_CONNECTION_FLAGS)0;
+                wlAN_CONNECTION_PARAMETERS.dwFlags = 0;
 
                 try
                 {
@@ -250,7 +250,7 @@ namespace WelvoLor
                 wlAN_CONNECTION_PARAMETERS.strProfile = profile;
                 wlAN_CONNECTION_PARAMETERS.dot11BssType = bssType;
                 wlAN_CONNECTION_PARAMETERS.pDesiredBssidList_IntPtr = IntPtr.Zero;
-                wlAN_CONNECTION_PARAMETERS.dwFlags = (NativeWifi.WLAN_CONNECTION_FLAGS)0;
+                wlAN_CONNECTION_PARAMETERS.dwFlags = 0;
 
                 try
                 {
@@ -284,7 +284,7 @@ namespace WelvoLor
             wlAN_CONNECTION_PARAMETERS.wlanConnectionMode = connectionMode;
             wlAN_CONNECTION_PARAMETERS.strProfile = profile;
             wlAN_CONNECTION_PARAMETERS.dot11BssType = bssType;
-            wlAN_CONNECTION_PARAMETERS.dwFlags = (NativeWifi.WLAN_CONNECTION_FLAGS)0;
+            wlAN_CONNECTION_PARAMETERS.dwFlags = 0;
             try
             {
                 this.WifiConnect(interfaceGuid, wlAN_CONNECTION_PARAMETERS);
@@ -386,7 +386,7 @@ namespace WelvoLor
 
                         profilesAndSSIDs = new NativeWifi.WLAN_PROFILE_INFO_AND_SSID[profileListHeader.numberOfItems];
 
-                        long ProfileListIterator = ppProfileList.ToInt64() + (long)Marshal.SizeOf(profileListHeader);
+                        long ProfileListIterator = ppProfileList.ToInt64() + Marshal.SizeOf(profileListHeader);
 
                         for (int i = 0; i < profileListHeader.numberOfItems; i++)
                         {
@@ -483,7 +483,7 @@ namespace WelvoLor
                     if (profileListHeader.numberOfItems > 0)
                     {
                         profiles = new NativeWifi.WLAN_PROFILE_INFO[profileListHeader.numberOfItems];
-                        long ProfileListIterator = ppProfileList.ToInt64() + (long)Marshal.SizeOf(profileListHeader);
+                        long ProfileListIterator = ppProfileList.ToInt64() + Marshal.SizeOf(profileListHeader);
                         for (int i = 0; i < profileListHeader.numberOfItems; i++)
                         {
                             NativeWifi.WLAN_PROFILE_INFO wlan_profile_info = (NativeWifi.WLAN_PROFILE_INFO)Marshal.PtrToStructure(new IntPtr(ProfileListIterator), typeof(NativeWifi.WLAN_PROFILE_INFO));
