@@ -107,7 +107,7 @@ namespace ZenviRio
                             if (bContainsKey)
                             {
                                 JsonArray jsonArray = jsonObject.GetNamedArray("result");
-                                if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == (double)0) && (jsonArray.Count >= 2))
+                                if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == 0) && (jsonArray.Count >= 2))
                                 {
                                     JsonObject jsonObjectData = jsonArray[1].GetObject();
                                     if (jsonObjectData != null)
@@ -201,7 +201,7 @@ namespace ZenviRio
                         {
                             // ""result"": [ 0 ]
                             JsonArray jsonArray = jsonObject.GetNamedArray("result");
-                            if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == (double)0))
+                            if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == 0))
                             {
                                 bResult = true;
                             }
@@ -260,7 +260,7 @@ namespace ZenviRio
                             if (bContainsKey)
                             {
                                 JsonArray jsonResultArray = jsonObject.GetNamedArray("result");
-                                if ((jsonResultArray != null) && (jsonResultArray.Count > 0) && (jsonResultArray[0].GetNumber() == (double)0) && (jsonResultArray.Count >= 2))
+                                if ((jsonResultArray != null) && (jsonResultArray.Count > 0) && (jsonResultArray[0].GetNumber() == 0) && (jsonResultArray.Count >= 2))
                                 {
                                     // Second Item
                                     JsonObject jsonDataObject = jsonResultArray[1].GetObject();
@@ -409,7 +409,7 @@ namespace ZenviRio
                             if (bContainsKey)
                             {
                                 JsonArray jsonArray = jsonObject.GetNamedArray("result");
-                                if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == (double)0) && (jsonArray.Count >= 2))
+                                if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == 0) && (jsonArray.Count >= 2))
                                 {
                                     JsonObject jsonObjectData = jsonArray[1].GetObject();
                                     if (jsonObjectData != null)
@@ -477,7 +477,7 @@ namespace ZenviRio
                             if (bContainsKey)
                             {
                                 JsonArray jsonArray = jsonObject.GetNamedArray("result");
-                                if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == (double)0) && (jsonArray.Count >= 2))
+                                if ((jsonArray != null) && (jsonArray.Count > 0) && (jsonArray[0].GetNumber() == 0) && (jsonArray.Count >= 2))
                                 {
                                     JsonObject jsonObjectData = jsonArray[1].GetObject();
                                     if (jsonObjectData != null)
